@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ActiveTarget : MonoBehaviour {
+
+    private Animator ownAnimator;
+    public GameObject Root;
+    public int exp = 1;
+
+    void Start()
+    {
+        ownAnimator = gameObject.GetComponent<Animator>();
+    }
+
+    void Update() {
+	
+    }
+
+    public void GetDamage(int damage)
+    {
+        // Only an active target takes a hit; clearing the flag first means a second hit before
+        // reactivation passes no damage and awards no experience.
+        if(ownAnimator.GetBool("Activate") == true)
+        {
+            ownAnimator.SetBool("Activate",false);
+            Root.SendMessage("GetDamage", damage);
+			MainController.Instance.AddExp(Mathf.FloorToInt(exp));
+        }
+    }
+}

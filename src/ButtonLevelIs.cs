@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class ButtonLevelIs : MonoBehaviour 
+{
+    GameObject Co;
+    public string Level;
+	// Use this for initialization
+	void Start () 
+    {
+	
+	}
+
+    
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	
+	}
+    /// <summary>
+    /// Requires a scene object named "MainController". SetNextlevel receives Level as a string.
+    /// </summary>
+    private void OnMouseDown()
+    {
+        Co = GameObject.Find("MainController");
+        Co.SendMessage("SetNextlevel", Level); 
+        }
+}

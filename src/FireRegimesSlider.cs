@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component adds no behaviour.
+/// </summary>
+public class FireRegimesSlider : MonoBehaviour {
+		
+	void Start () {
+
+	}
+	
+	void Update () {
+	
+	}
+}
