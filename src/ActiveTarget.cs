@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class ActiveTarget : MonoBehaviour {
 
@@ -14,6 +13,14 @@ public class ActiveTarget : MonoBehaviour {
 
     void Update() {
 	
+    }
+
+    /// <summary>
+    /// GameRegimes raises (true) or lowers (false) the target; only a raised target counts hits.
+    /// </summary>
+    public void Activate(bool on)
+    {
+        ownAnimator.SetBool("Activate", on);
     }
 
     public void GetDamage(int damage)

@@ -18,11 +18,11 @@ public class ButtonLevelIs : MonoBehaviour
 	
 	}
     /// <summary>
-    /// Requires a scene object named "MainController". SetNextlevel receives Level as a string.
+    /// Requires a scene object named "MainController". SetNextlevel receives Level as a number.
     /// </summary>
     private void OnMouseDown()
     {
         Co = GameObject.Find("MainController");
-        Co.SendMessage("SetNextlevel", Level); 
+        Co.SendMessage("SetNextlevel", int.Parse(Level)); 
         }
 }

@@ -1,8 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using Parse;
-using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Menu helper that steps two dfCoverflow carousels one entry at a time and shows or hides the end

@@ -417,6 +417,7 @@ public class MainController : MonoBehaviour
 	
 	public void AddExp(int exp)
 	{
+	   AllXP += exp;
 	   rangXP += exp;	
 	   RankCalculate(rangXP);
 	   MainGuiController.Instance.SetXPInGame(exp);
@@ -494,10 +495,11 @@ public class MainController : MonoBehaviour
 	void SaveRang()
 	{
 	  
-  	 // Writes only when the stored value differs, which skips redundant PlayerPrefs writes.
-  	 if( PlayerPrefs.GetInt("AllXP") !=  rangXP)
+  	 // Saves lifetime XP, which GetRang rebuilds the rank from; writes only when the stored value
+  	 // differs, which skips redundant PlayerPrefs writes.
+  	 if( PlayerPrefs.GetInt("AllXP") !=  AllXP)
 	 {
-	  PlayerPrefs.SetInt("AllXP", rangXP);
+	  PlayerPrefs.SetInt("AllXP", AllXP);
 	 }
 	}
 	void Awake() {

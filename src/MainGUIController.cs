@@ -567,6 +567,7 @@ public class MainGuiController : MonoBehaviour
 
 		}
 		//xp in rank
+		isLevelUp = MainController.Instance.playerRank > MainController.Instance.startRang;
 		if(isLevelUp)
 		{
 			//100*rank
@@ -855,7 +856,7 @@ public class MissionBase
 
 	public enum HasTimer
 	{
-		No,
+		NOTIME,
 		Timer
 	}
 

@@ -88,6 +88,7 @@ public class MainUIController : MonoBehaviour
 		
 		// The options panel always starts hidden.
 		OptionsPanelOn(false);
+		GetLanguageIndex();
 
     }
 	
