@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: Animator (parameters kept and read back; a small table set by the host, as the
-// animation assets would be, maps parameters to state names, animation events and animated enabled flags).
+// Stand-in for the Unity engine: Animator (parameters; a host-set table maps them to states, events and enabled flags).
 using System;
 using System.Collections.Generic;
 

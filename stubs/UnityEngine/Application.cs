@@ -10,16 +10,10 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate = -1;
 
-		public static void LoadLevel(int index) { Engine.RequestLoad(index, null); }
-		public static void LoadLevel(string name) { Engine.RequestLoad(Index(name), null); }
-		public static AsyncOperation LoadLevelAsync(int index) { AsyncOperation op = new AsyncOperation(); Engine.RequestLoad(index, op); return op; }
-		public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(Index(name)); }
-		static int Index(string name)
-		{
-			int i = Engine.SceneIndex(name);
-			if (i < 0) Engine.Error("[error] Level '" + name + "' couldn't be loaded: not registered");
-			return i;
-		}
+		public static void LoadLevel(int index) { Engine.RequestLoad(index, null, null); }
+		public static void LoadLevel(string name) { Engine.RequestLoad(Engine.SceneIndex(name), name, null); }
+		public static AsyncOperation LoadLevelAsync(int index) { AsyncOperation op = new AsyncOperation(); Engine.RequestLoad(index, null, op); return op; }
+		public static AsyncOperation LoadLevelAsync(string name) { AsyncOperation op = new AsyncOperation(); Engine.RequestLoad(Engine.SceneIndex(name), name, op); return op; }
 
 		public static void Quit() { Engine.QuitRequested = true; }
 	}

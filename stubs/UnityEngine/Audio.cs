@@ -10,18 +10,12 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop;
+		public bool mute;
 		public float volume = 1f;
 		float playingUntil = -1f;
 
 		public bool isPlaying { get { return playingUntil > Time.realtime + 1e-4f; } }
 
-		public void Play()
-		{
-			if (clip == null) return;
-			Hear(clip);
-			playingUntil = loop ? float.MaxValue : Time.realtime + clip.length;
-		}
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale)
 		{

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	[Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
+	[Flags] public enum DepthTextureMode { None = 0, Depth = 1 }
 
 	public class Camera : Behaviour
 	{

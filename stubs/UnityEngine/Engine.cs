@@ -98,9 +98,9 @@ namespace UnityEngine
 			foreach (var kv in scenes) if (kv.Value.Key == name) return kv.Key;
 			return -1;
 		}
-		internal static void RequestLoad(int index, AsyncOperation op)
+		internal static void RequestLoad(int index, string name, AsyncOperation op)
 		{
-			if (!scenes.ContainsKey(index)) { Error("[error] Level " + index + " couldn't be loaded: not registered"); if (op != null) op.isDone = true; return; }
+			if (!scenes.ContainsKey(index)) { Error("[error] Level '" + (name ?? index.ToString()) + "' couldn't be loaded: not registered"); if (op != null) op.isDone = true; return; }
 			if (op != null) { op.level = index; pendingAsync = op; } else pendingLoad = index;
 		}
 
@@ -119,7 +119,7 @@ namespace UnityEngine
 			foreach (Component c in list) if (!c.gameObject.isAsset && !c.destroyed && c.gameObject.activeInHierarchy) Awake(c);
 			if (notify)
 				foreach (Component c in AllComponents())
-					if (c is MonoBehaviour) Call(c, "OnLevelWasLoaded", index);
+					if (c is MonoBehaviour && c.awoken && c.gameObject.activeInHierarchy) Call(c, "OnLevelWasLoaded", index);
 			Out.WriteLine("[scene] " + scenes[index].Key);
 		}
 

@@ -23,10 +23,6 @@ namespace UnityEngine
 			Attach(transform);
 			Engine.sceneObjects.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeField; } }
@@ -121,11 +117,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>()
 		{
 			List<T> r = new List<T>();
@@ -145,13 +136,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			List<T> r = new List<T>();
-			foreach (Component c in Subtree())
-				if (c is T && !c.destroyed && (includeInactive || c.gameObject.activeInHierarchy)) r.Add((T)(object)c);
-			return r.ToArray();
-		}
 		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 		public Component GetComponentInParent(Type type)
 		{
@@ -162,8 +146,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		// ---- messages ----
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -219,6 +201,5 @@ namespace UnityEngine
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 	}
 }

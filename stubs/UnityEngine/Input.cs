@@ -7,8 +7,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -28,10 +27,8 @@ namespace UnityEngine
 		}
 		public static void SetTouch(TouchPhase phase, Vector2 pos)
 		{
-			Touch t = new Touch { phase = phase, position = pos };
-			if (touches.Count > 0) t.deltaPosition = pos - touches[0].position;
 			touches.Clear();
-			touches.Add(t);
+			touches.Add(new Touch { phase = phase, position = pos });
 		}
 		public static void ClearTouches() { touches.Clear(); }
 

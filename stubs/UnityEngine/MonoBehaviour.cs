@@ -21,7 +21,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.timers.RemoveAll(t => ReferenceEquals(t.owner, this) && t.name != null); }
 		public void CancelInvoke(string methodName) { Engine.timers.RemoveAll(t => ReferenceEquals(t.owner, this) && t.name == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.timers.Exists(t => ReferenceEquals(t.owner, this) && t.name == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }

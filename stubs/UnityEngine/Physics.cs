@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Collider : Component
 	{
@@ -53,9 +53,7 @@ namespace UnityEngine
 			switch (mode)
 			{
 				case ForceMode.Force: force += f / mass; break;
-				case ForceMode.Acceleration: force += f; break;
 				case ForceMode.Impulse: velocity += f / mass; break;
-				case ForceMode.VelocityChange: velocity += f; break;
 			}
 		}
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -96,14 +94,12 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -111,7 +107,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		internal static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
 		internal static void Reset() { touching.Clear(); }
@@ -194,13 +190,10 @@ namespace UnityEngine
 			}
 			Vector3 n = (a.WorldCenter - b.WorldCenter).normalized;
 			Vector3 p = b.WorldCenter + n * b.WorldRadius;
-			Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
 			if (ra != null && !ra.isKinematic) { ra.velocity = Vector3.zero; ra.resting = true; }
 			if (rb != null && !rb.isKinematic) { rb.velocity = Vector3.zero; rb.resting = true; }
-			Send(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = rel,
-				contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = a, otherCollider = b } } });
-			Send(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = -rel,
-				contacts = new[] { new ContactPoint { point = p, normal = -n, thisCollider = b, otherCollider = a } } });
+			Send(a, "OnCollisionEnter", new Collision { collider = b, contacts = new[] { new ContactPoint { point = p, normal = n } } });
+			Send(b, "OnCollisionEnter", new Collision { collider = a, contacts = new[] { new ContactPoint { point = p, normal = -n } } });
 		}
 
 		static void Send(Collider to, string message, object arg)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: PlayerPrefs, kept in a text file (one "key<TAB>kind<TAB>value" a line) written on every change.
+// Stand-in for the Unity engine: PlayerPrefs, kept in a text file (one "key<TAB>value" a line) written on every change.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,7 +58,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
 		}
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); Save(); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 	}
 }

@@ -1,11 +1,8 @@
 // Stand-in for the Unity engine: Texture2D, a blank placeholder.
 namespace UnityEngine
 {
-	public class Texture : Object { }
-
-	public class Texture2D : Texture
+	public class Texture2D : Object
 	{
-		public readonly int width, height;
-		public Texture2D(int w, int h) { width = w; height = h; }
+		public Texture2D(int w, int h) { }
 	}
 }

@@ -8,6 +8,5 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		internal static float realtime { get { return (float)(Engine.frame * 0.02); } }
 		public static float deltaTime { get { return Engine.FixedStep * timeScale; } }
-		public static float realtimeSinceStartup { get { return realtime; } }
 	}
 }
