@@ -203,6 +203,8 @@ public class EnemyController : MonoBehaviour
 		CurrentAlertDistance = Vector3.Distance(Player.transform.position, transform.position);		
 		if(CurrentAlertDistance <= DistanceAlert)
 		{
+			// A bot armed by distance takes a free hide point to run to, as one armed by a shot does.
+			if(CurrentGeneralStates == GeneralStates.free) GetFreeHidePoint();
 			CurrentGeneralStates = GeneralStates.armed;			
 			if(CurrentStatyonary == Stationarys.no){
 				CurrentArmedState = ArmedStates.runToHide;				

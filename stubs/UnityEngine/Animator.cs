@@ -28,6 +28,7 @@ namespace UnityEngine
 		{
 			states.Add(new StateMap { parameter = parameter, stateName = stateName, delay = delay });
 		}
+		// A null parameter: the default clip's event, after afterSeconds from the animator's enabling.
 		public void MapEvent(string parameter, float afterSeconds, string methodName)
 		{
 			events.Add(new EventMap { parameter = parameter, afterSeconds = afterSeconds, methodName = methodName });
@@ -85,14 +86,23 @@ namespace UnityEngine
 			{
 				setSince[name] = Time.time;
 				foreach (EventMap e in events)
-					if (e.parameter == name)
-					{
-						string method = e.methodName;
-						Engine.AddTimer(this, null, e.afterSeconds, -1f, () => { if (gameObject.activeInHierarchy) gameObject.SendMessage(method); });
-					}
+					if (e.parameter == name) Fire(e);
 			}
 			foreach (EnabledMap m in enabledMaps)
 				if (m.parameter == name && m.target) m.target.enabled = now == m.enabledWhileSet;
+		}
+
+		// The default clip plays when the animator is enabled: its events are mapped with no parameter.
+		void OnEnable()
+		{
+			foreach (EventMap e in events)
+				if (e.parameter == null) Fire(e);
+		}
+
+		void Fire(EventMap e)
+		{
+			string method = e.methodName;
+			Engine.AddTimer(this, null, e.afterSeconds, -1f, () => { if (gameObject.activeInHierarchy) gameObject.SendMessage(method); });
 		}
 
 		internal bool InState(string stateName)
