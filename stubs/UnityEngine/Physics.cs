@@ -165,6 +165,7 @@ namespace UnityEngine
 					Collider a = all[i], b = all[j];
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if ((ra == null && rb == null) || ra == rb) continue;
+					if (ra != null && rb != null && ra.resting && rb.resting) continue;   // bodies at rest lie still together
 					if (Vector3.Distance(a.WorldCenter, b.WorldCenter) > a.WorldRadius + b.WorldRadius) continue;
 					var pair = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(pair);
