@@ -46,7 +46,6 @@ public class BossBot : MonoBehaviour {
                 death = true;
                 EnemyCollector.Instance.enemyDeath++;
                 MainController.Instance.SetStars(3);
-                MainGuiController.Instance.EndGameState(true);
                 BossAnim.SetTrigger("Killed");
                 EnemyCollector.Instance.SetEnemyDie();
                 if (damageFrom == "head")
@@ -62,6 +61,8 @@ public class BossBot : MonoBehaviour {
                     MainGuiController.Instance.SetXPInGame(expiriencePointFromKill);
                 }
                 audio.PlayOneShot(EnemyDeathSound);
+                // The mission ends once the boss's experience is in, so the results count it.
+                MainGuiController.Instance.EndGameState(true);
             }
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// On ItemRoot in the gun shop: shows only the model of the gun selected in the carousel, or
-/// hides and shows them all for the items panel.
+/// hides them all for the items panel.
 /// </summary>
 public class DisableModelsGun : MonoBehaviour
 {
@@ -25,19 +25,15 @@ public class DisableModelsGun : MonoBehaviour
 
 	public void DisableGunsMeshes()
 	{
-		SetGunsActive(false);
-	}
-
-	public void EnableGunsMeshes()
-	{
-		SetGunsActive(true);
-	}
-
-	void SetGunsActive(bool active)
-	{
 		for (int i = 0; i < Guns.Length; i++)
 		{
-			Guns[i].SetActive(active);
+			Guns[i].SetActive(false);
 		}
+	}
+
+	// Back from the items panel: the selected gun's model shows again.
+	public void EnableGunsMeshes()
+	{
+		DisableNonIndexMeshes();
 	}
 }

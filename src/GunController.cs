@@ -365,6 +365,7 @@ public class GunController : MonoBehaviour {
 		if(gesture.Phase==ContinuousGesturePhase.Started)
 		{
 		moveD=gesture.DeltaMove.magnitude;
+		move=true;
 		dragFingerIndex=finger.Index;
 		}
 		if( gesture.Phase == ContinuousGesturePhase.Updated )

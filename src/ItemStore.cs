@@ -160,6 +160,8 @@ public class ItemStore : MonoBehaviour
 			SaveItemsParameters();
 			ActualInfoItemFromCurrentIndex(index);
 			RecivedCurrentAdditionalItemInfo();
+			// BuyItem shows Play after any purchase; an item doesn't make the shown gun owned.
+			GunChoicer.Instance.PlayButtonState(Inventory[weaponIndex].Bought);
 		}
 	}
 

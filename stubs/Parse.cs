@@ -40,21 +40,26 @@ namespace Parse
 			}
 		}
 
-		// False (and default) when the key is missing or its value is not a T.
+		// False (and default) when the key is missing or its value is not a T. The result is written
+		// once, so a field read meanwhile from another thread never sees a passing default.
 		public bool TryGetValue<T>(string key, out T result)
 		{
-			result = default(T);
+			T value = default(T);
+			bool found = false;
 			JsonElement v;
-			if (!values.TryGetProperty(key, out v)) return false;
-			try
+			if (values.TryGetProperty(key, out v))
 			{
-				result = v.Deserialize<T>();
-				return true;
+				try
+				{
+					value = v.Deserialize<T>();
+					found = true;
+				}
+				catch (Exception e) when (e is JsonException || e is InvalidOperationException || e is FormatException)
+				{
+				}
 			}
-			catch (Exception e) when (e is JsonException || e is InvalidOperationException || e is FormatException)
-			{
-				return false;
-			}
+			result = value;
+			return found;
 		}
 	}
 }

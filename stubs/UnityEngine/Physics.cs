@@ -191,8 +191,9 @@ namespace UnityEngine
 			}
 			Vector3 n = (a.WorldCenter - b.WorldCenter).normalized;
 			Vector3 p = b.WorldCenter + n * b.WorldRadius;
-			if (ra != null && !ra.isKinematic) { ra.velocity = Vector3.zero; ra.resting = true; }
-			if (rb != null && !rb.isKinematic) { rb.velocity = Vector3.zero; rb.resting = true; }
+			// A moving body comes to rest on what doesn't move (no body, or a kinematic one).
+			if (ra != null && !ra.isKinematic && (rb == null || rb.isKinematic)) { ra.velocity = Vector3.zero; ra.resting = true; }
+			if (rb != null && !rb.isKinematic && (ra == null || ra.isKinematic)) { rb.velocity = Vector3.zero; rb.resting = true; }
 			Send(a, "OnCollisionEnter", new Collision { collider = b, contacts = new[] { new ContactPoint { point = p, normal = n } } });
 			Send(b, "OnCollisionEnter", new Collision { collider = a, contacts = new[] { new ContactPoint { point = p, normal = -n } } });
 		}
