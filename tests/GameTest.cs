@@ -47,6 +47,15 @@ public abstract class GameTest : IDisposable
 		return Run("tap Play", "tap " + mapButton, "tap Go", "wait 1") + Run(shopCommands) + Run("tap Fight", "wait 3.5");
 	}
 
+	// The remote config answers on a worker thread in real time, while the menu reads it after 3 s
+	// of game time, which passes here in milliseconds: wait for the answer, then for the read.
+	protected string AwaitRemoteConfig()
+	{
+		for (int i = 0; i < 500 && Parsetest.Instance.ad_end_game == 0; i++)
+			System.Threading.Thread.Sleep(10);
+		return Run("wait 3.5");
+	}
+
 	protected static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();

@@ -99,7 +99,7 @@ public class MissionTests : GameTest
 	[Fact]
 	public void AllBotsDownCompletesTheMissionWithRewardStarsUnlockAndBests()
 	{
-		string o = Run("wait 3.5") + PlayMission("M1") + Kill();
+		string o = AwaitRemoteConfig() + PlayMission("M1") + Kill();
 		Assert.Equal("1", Text("KillCounterLable"));
 		Assert.Contains("[sound] headshot1", o);
 		Assert.Equal(1, MainGuiController.Instance.headshotcount);
