@@ -76,6 +76,10 @@ public class SpecialTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("ItemCount0"));
 		Assert.Equal("1", Text("GrenadeLabel"));
 		Assert.True(Find<dfButton>("GrenadeButton").IsVisible);
+		Transform body = heli.GetComponentInChildren<HellyDamage>().transform;
+		float height = body.position.y;
+		Run("wait 1");
+		Assert.True(body.position.y < height - 1f);   // the downed body falls
 
 		Run("send HellyPoint BornHellycopterNow");   // the downed one is forgotten
 		Assert.Equal(2, Named("Helicopter(Clone)").Length);
