@@ -251,6 +251,9 @@ public class EnemyController : MonoBehaviour
 		// A bossStay bot enters the kill branch on any hit, whatever its Heals.
 		if((Heals <= 0 && CurrentEnemyState == EnemyStates.alive) || CurrentEnemyState == EnemyStates.bossStay)
 		{
+			// Counted before BotKilled, whose last kill ends the mission and rates its stars.
+			if(damageFrom == "head")
+				EnemyCollector.Instance.headhotCount += 1;
 			if(CurrentEnemyState == EnemyStates.bossStay){				
 				BotKilled();
 			}
@@ -267,7 +270,6 @@ public class EnemyController : MonoBehaviour
             Invoke("Dissolve", 3f);
 			if(damageFrom == "head") //HEad shot
 			{
-				EnemyCollector.Instance.headhotCount += 1;
 				// Headshot XP is floored: with 10 points and coefficient 1.5 this awards 15.
 				MainController.Instance.AddExp(Mathf.FloorToInt(expiriencePointFromKill * BonusXPCoef));
 				Invoke("HeadShotUI", 0.5f);

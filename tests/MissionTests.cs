@@ -151,6 +151,13 @@ public class MissionTests : GameTest
 		Assert.Equal(new[] { "star-big-yellow", "star-big-yellow", "star-big-grey" }, Main.StarsSprite.Select(x => x.SpriteName));
 		Assert.Equal(2, PlayerPrefs.GetInt("Level0hasStars"));
 		Assert.Equal(2, PlayerPrefs.GetInt("_aviablelevel"));   // replaying M1 unlocks nothing more
+
+		// the headshot that ends the mission counts for its stars
+		Restart();
+		PlayMission("M1");
+		WinOnNextKill();
+		Run("aim Head", "tap Shot", "wait 4");
+		Assert.Equal(new[] { "star-big-yellow", "star-big-yellow", "star-big-yellow" }, Main.StarsSprite.Select(x => x.SpriteName));
 	}
 
 	// The mended fault: isLevelUp was never set.
