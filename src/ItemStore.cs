@@ -47,9 +47,10 @@ public class ItemStore : MonoBehaviour
 	/// </summary>
 	void OnLevelWasLoaded(int level)
 	{
-		if (GameObject.Find("PriceLabel") == null)
+		GameObject price = GameObject.Find("PriceLabel");
+		if (price == null)
 			return;
-		PriceLabel = GameObject.Find("PriceLabel").GetComponent<dfLabel>();
+		PriceLabel = price.GetComponent<dfLabel>();
 		StateLabel = GameObject.Find("StateLabel").GetComponent<dfLabel>();
 		BuyButton = GameObject.Find("BuyButton").GetComponent<dfButton>();
 		ItemPriceLabel = GameObject.Find("ItemPriceLabel").GetComponent<dfLabel>();
