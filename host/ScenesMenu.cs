@@ -301,7 +301,7 @@ public static partial class Scenes
 		itemFlow.SelectedIndexChanged += (c, v) => choicer.ItemIndexChanged();
 		B.Button("ItemLeftBtn", items, "<", cover, "LeftBtnItem");
 		B.Button("ItemRightBtn", items, ">", cover, "RightBtnItem");
-		choicer.ItemLabel = B.Label("ItemInfo", items);
+		choicer.ItemLabel = B.Label("ItemInfo", items, store.AdditionalItem[0].Description);   // the first item's text until the carousel moves
 		B.Label("ItemPriceLabel", items);
 		B.Label("ItemCountLabel", items);
 		B.Button("ItemBuyButton", items, "Buy", store, "BuyAdditionalItem");

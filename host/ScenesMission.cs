@@ -1,12 +1,13 @@
 // Scenes 3, 4, 5, 9 (missions), 6 (shooting range) and 8 (intro).
 // Missions: the player stands on a roof (camera 20 up); bots, their spawn, walk and hide points keep
-// beyond the bots' 50-unit alert distance, about 55-100 ahead, where a grenade thrown level lands.
+// beyond the bots' 50-unit alert distance, about 55-100 ahead, where a grenade thrown level lands,
+// except a first walk point placed nearer (Mission4), where a bot that walks there is alerted.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	static void Mission(bool patrol)
+	static void Mission(bool patrol, float firstWayZ = 58f)
 	{
 		Ground();
 		PlayerRig(20f);
@@ -31,7 +32,7 @@ public static partial class Scenes
 		}
 		Points("Respown", "Respown", -28, 92, 28, 92, 0, 100);
 		Points("BossPoint", "InitBossSpawn", 0, 74, 4, 78);
-		GameObject[] ways = Points("Way", "wayPoint", -18, 58, 18, 58, -10, 88, 10, 88);
+		GameObject[] ways = Points("Way", "wayPoint", -18, firstWayZ, 18, 58, -10, 88, 10, 88);
 		GameObject[] hides = Points("Hide", "hidePoint", -20, 62, -12, 66, 12, 66, 20, 62, -16, 76, -6, 80, 6, 80, 16, 76, -8, 70, 8, 70);
 		foreach (GameObject h in hides)
 		{

@@ -53,12 +53,10 @@ public class BossBot : MonoBehaviour {
                     // Head kills scale the reward and floor it, e.g. 100 points with coefficient
                     // 1.5 gives 150, with 1.25 gives 125.
                     MainController.Instance.AddExp(Mathf.FloorToInt(expiriencePointFromKill * BonusXPCoef));
-                    MainGuiController.Instance.SetXPInGame(Mathf.FloorToInt(expiriencePointFromKill * BonusXPCoef));
                 }
                 else
                 {
                     MainController.Instance.AddExp(expiriencePointFromKill);
-                    MainGuiController.Instance.SetXPInGame(expiriencePointFromKill);
                 }
                 audio.PlayOneShot(EnemyDeathSound);
                 // The mission ends once the boss's experience is in, so the results count it.

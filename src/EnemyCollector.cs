@@ -410,6 +410,7 @@ public class EnemyCollector : MonoBehaviour
 		enemyDeath++;
 		HelyCalculator();
 		MainGuiController.Instance.killcounter = enemyDeath;
+		MainGuiController.Instance.KillCountLable.Text = "" + enemyDeath;
 		
 		// The level ends as soon as kills match the enemies spawned so far, the boss included. A
 		// reinforcement not yet spawned does not count.

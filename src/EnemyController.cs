@@ -251,16 +251,11 @@ public class EnemyController : MonoBehaviour
 		// A bossStay bot enters the kill branch on any hit, whatever its Heals.
 		if((Heals <= 0 && CurrentEnemyState == EnemyStates.alive) || CurrentEnemyState == EnemyStates.bossStay)
 		{
-			// Counted before BotKilled, whose last kill ends the mission and rates its stars.
 			if(damageFrom == "head")
+			{
 				EnemyCollector.Instance.headhotCount += 1;
-			if(CurrentEnemyState == EnemyStates.bossStay){				
-				BotKilled();
+				MainGuiController.Instance.headshotcount++;
 			}
-			if(CurrentEnemyState == EnemyStates.alive)
-			{						
-				BotKilled();
-			}		
 			if(EnemiFireAudio.audio.isPlaying)
 			{
 				EnemiFireAudio.audio.Stop();
@@ -280,8 +275,9 @@ public class EnemyController : MonoBehaviour
 				CurrentEnemyState = EnemyStates.death;
 				BotAnimator.SetTrigger("OtherDeath");
 				MainController.Instance.AddExp(expiriencePointFromKill);
-				MainGuiController.Instance.SetXPInGame(expiriencePointFromKill);
 			}
+			// After this kill's XP and headshot are in: the last kill ends the mission and rates its stars.
+			BotKilled();
 			
 			// Needs at least one clip. With several clips the first is never chosen, because the
 			// loop rerolls until the pick differs from it.

@@ -98,7 +98,6 @@ public class HellyDamage : MonoBehaviour
 			
 			MainController.Instance.AddExp(expiriencePointFromKill);
 			
-			MainGuiController.Instance.SetXPInGame( expiriencePointFromKill );
         }
     }
 	

@@ -115,7 +115,6 @@ public class HelyBot : MonoBehaviour
             }
 			
 			MainController.Instance.AddExp(expiriencePointFromKill);
-			MainGuiController.Instance.SetXPInGame( expiriencePointFromKill );
 			
 			// Needs at least one death sound, because index 0 is read unconditionally. With more
 			// than one, the pick is rerolled until it differs from the first clip.

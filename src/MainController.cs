@@ -294,10 +294,8 @@ public class MainController : MonoBehaviour
 		    }
 		 
 		   
-		 // Only the first `stars` sprites are set, so StarsSprite needs at least as many entries
-		 // as the highest star count, and sprites beyond that count keep whatever name they
-		 // already had.
-		 for (int i = 0; i < stars; i++)
+		 // Sprites up to the mission's best star count turn yellow, the rest grey.
+		 for (int i = 0; i < StarsSprite.Length; i++)
 		 {
 		     if(i < MissionInfos[CurentLevel].LevelStar)
 		     {
@@ -322,7 +320,7 @@ public class MainController : MonoBehaviour
  		   		  AdditionalMissionInfos[CurentLevel].LevelStar = stars;
 		      	  PlayerPrefs.SetInt("LevelAd" + CurentLevel + "hasStars", stars);
 		         }
-		           for (int i = 0; i < stars; i++)
+		           for (int i = 0; i < StarsSprite.Length; i++)
 			 {
 			     if(i < AdditionalMissionInfos[CurentLevel].LevelStar)
 			     {

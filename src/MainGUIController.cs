@@ -274,8 +274,8 @@ public class MainGuiController : MonoBehaviour
 	public void SetXPInGame( int xp)
 	{
 		XPInGame +=xp;
-				// This refreshes the kill label from killcounter, not from the xp passed in, so it
-				// counts on killcounter already being updated.
+				// This refreshes the kill label from killcounter, not from the xp passed in;
+				// EnemyCollector.BotKilledNow refreshes it when a kill updates killcounter.
 				KillCountLable.Text = ""+killcounter;
 
 	}
@@ -302,6 +302,13 @@ public class MainGuiController : MonoBehaviour
 		// refresh the shared panels.
 		if (level > 2)
 		{
+			// Every mission starts with no kills or headshots, and its cover buttons hidden
+			// unless it has shelter.
+			killcounter = 0;
+			headshotcount = 0;
+			KillCountLable.Text = "0";
+			MovePanel.IsVisible = false;
+			MovePanel.IsEnabled = false;
 			GrenadeState ();
 			MedKitState ();
 			if(!MainController.Instance.additional)
@@ -585,6 +592,8 @@ public class MainGuiController : MonoBehaviour
 		
 		//to bee sure that setValue XpInGame
 		XPInGame = 0;
+		// No later shot changes the result of a mission that has ended.
+		GunController.Instance.GameEnded = true;
 	}
 	
 
@@ -619,7 +628,6 @@ public class MainGuiController : MonoBehaviour
 		// The headshot image is parented to the GUI root so it draws within the UI.
 		headShot = Instantiate(headShotPrefab,hui.transform.position,transform.rotation)as GameObject;
 		headShot.gameObject.transform.parent = hui.transform;
-		headshotcount++;
 	}
 
 	//Whow Popup panel

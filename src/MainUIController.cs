@@ -194,6 +194,7 @@ public class MainUIController : MonoBehaviour
         {
             // A missing key reads as 0, so the first entry in Codes is used.
             LangManager.LoadLanguage(Codes[(PlayerPrefs.GetInt("LanguageIndex"))]);
+            LangDrop.SelectedIndex = PlayerPrefs.GetInt("LanguageIndex");
 
         }	
 		

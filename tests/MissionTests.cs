@@ -87,7 +87,10 @@ public class MissionTests : GameTest
 		string o = Run("wait 80");
 		Assert.Equal("Time Last: 0", Text("TimerLabel"));
 		Assert.Contains("Game State win False", o);
-		o += Run("wait 4");
+		// a kill after the end would complete the mission: the gun no longer fires
+		WinOnNextKill();
+		o += Run("aim Head", "tap Shot", "wait 4");
+		Assert.DoesNotContain("Game State win True", o);
 		Assert.Equal("YOU DIED", Text("WinStateLabel"));
 		Assert.Equal("0", Text("RewardlLable"));
 		Assert.DoesNotContain("[ad]", o);
@@ -114,8 +117,12 @@ public class MissionTests : GameTest
 		Assert.Contains("WinStateLabel: MISSION COMPLETE!", s);
 		Assert.Contains("kill_info: 5", s);
 		Assert.Contains("Bestkill_info: 0", s);
+		// every kill counts, the last one included: 5 headshots of 15 XP, a fifth of it in gold
+		Assert.Contains("KillCounterLable: 5", s);
+		Assert.Contains("XPLabel: Points: 75", s);
+		Assert.Contains("headshots_info: 5", s);
 		Assert.Equal(new[] { "star-big-yellow", "star-big-yellow", "star-big-yellow" }, Main.StarsSprite.Select(x => x.SpriteName));
-		int reward = 100 + KillGold();
+		int reward = 100 + 15;
 		Assert.Equal("" + reward, Text("RewardlLable"));
 		Assert.Equal(500 + reward, Main.allgold);
 		Assert.Equal(500 + reward, PlayerPrefs.GetInt("Gold"));
@@ -126,22 +133,19 @@ public class MissionTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("_aviablelevel"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Level0hasStars"));
 		Assert.Equal(5, PlayerPrefs.GetInt("bestKills Harbor"));
-		Assert.Equal(int.Parse(Text("headshots_info")), PlayerPrefs.GetInt("bestHeadShotsHarbor"));
+		Assert.Equal(5, PlayerPrefs.GetInt("bestHeadShotsHarbor"));
+
+		// the next mission starts from no kills, and has no cover buttons without shelter
+		s = Screen("tap ToMap", "tap M2", "tap Go", "wait 1", "tap Fight", "wait 3.5");
+		Assert.Contains("KillCounterLable: 0", s);
+		Assert.DoesNotContain(s, l => l.StartsWith("MovePanel"));
+		Assert.Equal(0, MainGuiController.Instance.headshotcount);
 	}
 
 	// The 3/2/1 rule: 3 needs health >= 70 and a headshot, 2 a headshot with less health, 1 no headshot.
 	[Fact]
 	public void StarsFollowHealthAndHeadshots()
 	{
-		PlayMission("M1");
-		WinOnNextKill();
-		Run("aim Bip001 Spine", "tap Shot", "wait 0.36", "aim Bip001 Spine", "wait 4");
-		Assert.Equal("MISSION COMPLETE!", Text("WinStateLabel"));
-		Assert.Equal(100, Gun.PlayerHealth);
-		Assert.Equal(new[] { "star-big-yellow", "star-big-grey", "star-big-grey" }, Main.StarsSprite.Select(x => x.SpriteName));
-		Assert.Equal(1, PlayerPrefs.GetInt("Level0hasStars"));
-
-		Restart();
 		PlayMission("M1");
 		Kill();
 		Gun.PlayerHealth = 50;
@@ -150,14 +154,24 @@ public class MissionTests : GameTest
 		Assert.Equal("MISSION COMPLETE!", Text("WinStateLabel"));
 		Assert.Equal(new[] { "star-big-yellow", "star-big-yellow", "star-big-grey" }, Main.StarsSprite.Select(x => x.SpriteName));
 		Assert.Equal(2, PlayerPrefs.GetInt("Level0hasStars"));
-		Assert.Equal(2, PlayerPrefs.GetInt("_aviablelevel"));   // replaying M1 unlocks nothing more
 
 		// the headshot that ends the mission counts for its stars
-		Restart();
-		PlayMission("M1");
+		Run("tap ToMap", "tap M1", "tap Go", "wait 1", "tap Fight", "wait 3.5");
 		WinOnNextKill();
 		Run("aim Head", "tap Shot", "wait 4");
 		Assert.Equal(new[] { "star-big-yellow", "star-big-yellow", "star-big-yellow" }, Main.StarsSprite.Select(x => x.SpriteName));
+		Assert.Equal(3, PlayerPrefs.GetInt("Level0hasStars"));
+		Assert.Equal(2, PlayerPrefs.GetInt("_aviablelevel"));   // replaying M1 unlocks nothing more
+
+		// a body kill: its 10 XP counted once; the stars past the mission's one turn grey
+		Run("tap ToMap", "tap M2", "tap Go", "wait 1", "tap Fight", "wait 3.5");
+		WinOnNextKill();
+		Run("aim Bip001 Spine", "tap Shot", "wait 0.36", "aim Bip001 Spine", "wait 4");
+		Assert.Equal("MISSION COMPLETE!", Text("WinStateLabel"));
+		Assert.Equal("Points: 10", Text("XPLabel"));
+		Assert.Equal(100, Gun.PlayerHealth);
+		Assert.Equal(new[] { "star-big-yellow", "star-big-grey", "star-big-grey" }, Main.StarsSprite.Select(x => x.SpriteName));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1hasStars"));
 	}
 
 	// The mended fault: isLevelUp was never set.
@@ -189,23 +203,20 @@ public class MissionTests : GameTest
 		Assert.Contains("MissionObjeText: Survive 60 seconds and down at least 2 enemies", s);
 		Run("tap Resume");
 		Kill();
-		Assert.Equal(4, Bots.allBornCount);   // SurvivalEndLess: a new bot for each kill
+		Kill();
+		Assert.Equal(5, Bots.allBornCount);   // SurvivalEndLess: a new bot for each kill
 		Run("wait 60");
 		Assert.Equal("MISSION Bonus", Text("MissionLabel"));
 		Assert.Equal("YOU DIED", Text("WinStateLabel"));
-		int first = KillGold();
-		Assert.Equal("" + first, Text("RewardlLable"));   // 1 kill of the 2 needed: no reward
-		Assert.Equal(500 + first, Main.allgold);
-
-		Run("tap ToMap", "tap A1", "tap Go", "wait 1", "tap Fight", "wait 3.5");
-		Kill();
-		Kill();
-		Assert.Equal(5, Bots.allBornCount);
-		Run("wait 60");
-		Assert.Equal("YOU DIED", Text("WinStateLabel"));
 		int reward = 300 + KillGold();
 		Assert.Equal("" + reward, Text("RewardlLable"));
-		Assert.Equal(500 + first + reward, Main.allgold);
+		Assert.Equal(500 + reward, Main.allgold);
+
+		// no kill this time: the last mission's kills don't count for the reward
+		Run("tap ToMap", "tap A1", "tap Go", "wait 1", "tap Fight", "wait 3.5", "wait 60");
+		Assert.Equal("YOU DIED", Text("WinStateLabel"));
+		Assert.Equal("0", Text("RewardlLable"));
+		Assert.Equal(500 + reward, Main.allgold);
 	}
 
 	[Fact]
@@ -331,17 +342,16 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void BotsThatComeNearAreAlertedByDistanceAndTakeCover()
+	public void BotsThatComeNearAreAlertedByDistanceTakeCoverAndFire()
 	{
-		PlayMission("M1");
-		foreach (EnemyController bot in Live())
-			bot.DistanceAlert = 1000f;
-		Run("wait 6");
-		Assert.All(Live(), b =>
-		{
-			Assert.Equal(EnemyController.GeneralStates.armed, b.CurrentGeneralStates);
-			Assert.Equal("hidePoint", b.CurrentHidePoint.tag);
-		});
+		Profile("_aviablelevel", 6);
+		Restart();
+		PlayMission("M6");   // its first walk point is within the alert distance
+		string o = "";
+		for (int i = 0; i < 60 && Gun.PlayerHealth == 100; i++)
+			o += Run("wait 1");
+		Assert.Contains("[sound] rifle_shot", o);
+		Assert.Contains(Live(), b => b.CurrentGeneralStates == EnemyController.GeneralStates.armed && b.CurrentHidePoint.tag == "hidePoint");
 	}
 
 	[Fact]

@@ -62,6 +62,9 @@ public class ProfileTests : GameTest
 		Assert.DoesNotContain("[sound]", again);
 		Assert.DoesNotContain("[music]", again);
 		Assert.Equal(dfLanguageCode.DE, Find<dfLanguageManager>("MainMenu").CurrentLanguage);
+		Assert.Contains("Language: German", again);
+		Run("tap Language");
+		Assert.Equal(dfLanguageCode.EN, Find<dfLanguageManager>("MainMenu").CurrentLanguage);   // the next after German
 		Assert.Contains("Game Will Exit", Run("tap Exit"));
 		Assert.True(Engine.QuitRequested);
 	}

@@ -103,7 +103,8 @@ public class ShopTests : GameTest
 	[Fact]
 	public void AnItemBoughtForAnUnownedGunOffersNoPlay()
 	{
-		string shop = Run("tap Play", "tap M1", "tap Go", "wait 1", "tap GunRight", "tap GunRight", "wait 0.6", "tap Next", "tap ItemBuyButton", "screen");
+		Assert.Contains("ItemInfo: Grenade: blows up everything near where it lands", Run("tap Play", "tap M1", "tap Go", "wait 1", "tap Next", "screen"));
+		string shop = Run("tap Back", "tap GunRight", "tap GunRight", "wait 0.6", "tap Next", "tap ItemBuyButton", "screen");
 		Assert.Contains("ItemCountLabel: 1", shop);
 		Assert.DoesNotContain("Fight", shop);
 	}

@@ -38,7 +38,7 @@ public class SpecialTests : GameTest
 		Assert.Contains("Game State win True Stars 3", o);
 		Assert.Contains("[sound] boss_death", o);
 		Assert.Equal("MISSION COMPLETE!", Text("WinStateLabel"));
-		Assert.InRange(int.Parse(Text("XPLabel").Substring("Points: ".Length)), 150, int.MaxValue);   // the boss's head kill counts
+		Assert.Equal("Points: 150", Text("XPLabel"));   // the boss's head kill, counted once
 		Assert.All(new[] { "Star1", "Star2", "Star3" }, s => Assert.Equal("star-big-yellow", Find<dfSprite>(s).SpriteName));
 		Assert.Equal(3, PlayerPrefs.GetInt("Level2hasStars"));
 		GameObject[] bots = GameObject.FindGameObjectsWithTag("Enemy");
