@@ -251,11 +251,6 @@ public class EnemyController : MonoBehaviour
 		// A bossStay bot enters the kill branch on any hit, whatever its Heals.
 		if((Heals <= 0 && CurrentEnemyState == EnemyStates.alive) || CurrentEnemyState == EnemyStates.bossStay)
 		{
-			if(damageFrom == "head")
-			{
-				EnemyCollector.Instance.headhotCount += 1;
-				MainGuiController.Instance.headshotcount++;
-			}
 			if(EnemiFireAudio.audio.isPlaying)
 			{
 				EnemiFireAudio.audio.Stop();
@@ -265,6 +260,8 @@ public class EnemyController : MonoBehaviour
             Invoke("Dissolve", 3f);
 			if(damageFrom == "head") //HEad shot
 			{
+				EnemyCollector.Instance.headhotCount += 1;
+				MainGuiController.Instance.headshotcount++;
 				// Headshot XP is floored: with 10 points and coefficient 1.5 this awards 15.
 				MainController.Instance.AddExp(Mathf.FloorToInt(expiriencePointFromKill * BonusXPCoef));
 				Invoke("HeadShotUI", 0.5f);

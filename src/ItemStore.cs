@@ -177,7 +177,6 @@ public class ItemStore : MonoBehaviour
 			case "10000": StoreInventory.BuyItem("Get_10K"); break;
 			case "100000": StoreInventory.BuyItem("Get_100K"); break;
 			case "1000000": StoreInventory.BuyItem("Get_1M"); break;
-			default: StoreInventory.BuyItem(amount); break;
 		}
 	}
 }
