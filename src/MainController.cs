@@ -531,8 +531,9 @@ public class MainController : MonoBehaviour
  
 	 loadedLevel = level;
 	 // The rank is captured on each scene load, so EndfGameState can tell whether a rank was
-	 // gained during this scene.
+	 // gained during this scene; until then no new rank is shown.
 	 startRang = playerRank;
+	 RewardRankPanelActivate(false);
 	 
 	 if(level == 0)
 	 {

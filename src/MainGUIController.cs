@@ -302,9 +302,10 @@ public class MainGuiController : MonoBehaviour
 		// refresh the shared panels.
 		if (level > 2)
 		{
-			// Every mission starts with no kills or headshots, and its cover buttons hidden
+			// Every mission starts with no kills, headshots or points, and its cover buttons hidden
 			// unless it has shelter.
 			killcounter = 0;
+			XPInGame = 0;
 			headshotcount = 0;
 			KillCountLable.Text = "0";
 			MovePanel.IsVisible = false;
@@ -569,6 +570,8 @@ public class MainGuiController : MonoBehaviour
 				{
 						GoldRewardFromGame.Text = "" + (xpfromkills);
 				}
+			// A loss shows the mission's best stars without unlocking or saving anything.
+			MainController.Instance.SetStars(0);
 			GUISoundManager.Instance.PlayDoClick("after_screen_music_death");
 
 
@@ -586,6 +589,8 @@ public class MainGuiController : MonoBehaviour
 			LevelUpPopUp.IsVisible = true;
 			LevelUpPopUp.IsEnabled = true;
 		}
+		else
+			GoldRewardFromRank.Text = "0";
 
 		//Save Best kills and headshots
 		MainController.Instance.SetCurrentHeadShotKills (killcounter,headshotcount);

@@ -127,7 +127,7 @@ public class MissionTests : GameTest
 		Assert.Equal(500 + reward, Main.allgold);
 		Assert.Equal(500 + reward, PlayerPrefs.GetInt("Gold"));
 		Assert.DoesNotContain("LevelUpPopUpPanel", s);
-		Assert.Equal("", Text("RankRewardLabel"));
+		Assert.Equal("0", Text("RankRewardLabel"));
 		Assert.Contains("[sound] mission_done01", o);
 		Assert.Contains("[ad] interstitial game_end_interstitial", o);
 		Assert.Equal(2, PlayerPrefs.GetInt("_aviablelevel"));
@@ -172,6 +172,15 @@ public class MissionTests : GameTest
 		Assert.Equal(100, Gun.PlayerHealth);
 		Assert.Equal(new[] { "star-big-yellow", "star-big-grey", "star-big-grey" }, Main.StarsSprite.Select(x => x.SpriteName));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1hasStars"));
+
+		// a loss shows the mission's best, and saves nothing
+		Run("tap ToMap", "tap M1", "tap Go", "wait 1", "tap Fight", "wait 3.5");
+		Gun.GetDamage(100);
+		Run("wait 4");
+		Assert.Equal("YOU DIED", Text("WinStateLabel"));
+		Assert.Equal(new[] { "star-big-yellow", "star-big-yellow", "star-big-yellow" }, Main.StarsSprite.Select(x => x.SpriteName));
+		Assert.Equal(3, PlayerPrefs.GetInt("Level0hasStars"));
+		Assert.Equal(3, PlayerPrefs.GetInt("_aviablelevel"));
 	}
 
 	// The mended fault: isLevelUp was never set.
@@ -183,15 +192,22 @@ public class MissionTests : GameTest
 		PlayMission("M1");
 		Kill();
 		Assert.Equal(2, Main.playerRank);
-		WinOnNextKill();
-		Kill();
-		Run("wait 4");
-		Assert.Equal("MISSION COMPLETE!", Text("WinStateLabel"));
-		Assert.Equal("200", Text("RankRewardLabel"));
-		Assert.Contains("LevelUpPopUpPanel", Screen());
+		Gun.GetDamage(100);
+		string[] s = Screen("wait 4");
+		Assert.Contains("WinStateLabel: YOU DIED", s);
+		Assert.Contains("RankRewardLabel: 200", s);
+		Assert.Contains("NewRankLabel: New rank achieved: 2", s);
+		Assert.Contains("LevelUpPopUpPanel", s);
 		Assert.Equal(500 + int.Parse(Text("RewardlLable")) + 200, Main.allgold);
 		Run("tap ThumbsUp");
 		Assert.DoesNotContain("LevelUpPopUpPanel", Screen());
+
+		// the next mission, with no rank gained, shows no rank bonus
+		Run("tap Again", "wait 3.5");
+		Gun.GetDamage(100);
+		s = Screen("wait 4");
+		Assert.Contains("RankRewardLabel: 0", s);
+		Assert.DoesNotContain(s, l => l.StartsWith("RankRewardPanel") || l.StartsWith("NewRankLabel"));
 	}
 
 	[Fact]
@@ -466,6 +482,7 @@ public class MissionTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain("PauseMenu", Screen());
 
+		Kill();
 		string o = Run("tap Pause", "tap Restart", "wait 3.5");
 		Assert.Contains("[scene] LoadingScreen", o);
 		Assert.Contains("[scene] Mission1", o);
@@ -479,5 +496,12 @@ public class MissionTests : GameTest
 		s = Screen();
 		Assert.DoesNotContain("GameGUI", s);
 		Assert.DoesNotContain("PauseMenu", s);
+
+		// the points of the missions left count in no later one
+		PlayMission("M1");
+		WinOnNextKill();
+		Run("aim Head", "tap Shot", "wait 4");
+		Assert.Equal("Points: 15", Text("XPLabel"));
+		Assert.Equal("103", Text("RewardlLable"));
 	}
 }
