@@ -442,8 +442,8 @@ public class MainController : MonoBehaviour
 	
 	/// <summary>
 	/// Subtracts each rank's requirement from xpall while xpall still covers it, then leaves the
-	/// remainder in rangXP; rangExpNeed must hold an entry for every rank the player can reach,
-	/// including the next one, or indexing throws.
+	/// remainder in rangXP; the rank stops at the last one that rangExpNeed holds, where XP goes on
+	/// adding up.
 	/// </summary>
 	public void RankCalculate(int xpall)
 	{
@@ -451,7 +451,7 @@ public class MainController : MonoBehaviour
 	 {
 	  // A zero requirement for the current rank is still passed, because xpall >= 0 holds and the
 	  // rank then advances.
-	  while(xpall >= rangExpNeed[playerRank])
+	  while(xpall >= rangExpNeed[playerRank] && playerRank < rangExpNeed.Length - 1)
 	  {
 	    // rangXP stores only the XP carried into the current rank, not the lifetime total, so
 	    // later AddExp calls build on the remainder.
@@ -467,9 +467,8 @@ public class MainController : MonoBehaviour
 	 }
 	 xplostforRank = rangExpNeed[playerRank] - xpall;
 
-	 // Integer division happens before the float conversion, so a requirement of 250 gives x = 2,
-	 // not 2.5; a requirement below 100 gives x = 0, and f then comes out as infinity or NaN.
-	 float x = rangExpNeed[playerRank] / 100;
+	 // One percent of the requirement, in float, so a requirement of 250 gives x = 2.5.
+	 float x = rangExpNeed[playerRank] / 100f;
 	 float f = xplostforRank / x;
 	 
 	 	

@@ -368,8 +368,8 @@ public class MainGuiController : MonoBehaviour
 					GrenadeButton.IsVisible = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].HasGrenades;
 					GrenadeButton.IsEnabled = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].HasGrenades;
 
-					// The countdown length is only set here, inside the branch where grenades are
-					// in stock; when stock is 0, gametimer keeps its old value.
+					// EnemyCollector.Start sets the same countdown for every timed mission, with or
+					// without grenades in stock.
 					gametimer = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].timerCountdown;
 				}
 				else
@@ -896,6 +896,10 @@ public class MissionBase
 		if(PlayerPrefs.GetInt("bestHeadShots"+LevelDiscription) > 0 )
 		{
 			bestHeadShots = PlayerPrefs.GetInt("bestHeadShots"+LevelDiscription);
+		}
+		else
+		{
+			bestHeadShots = 0;
 		}
 	}
 	public void SetBestKillsAndHeadshots(int currentKills,int currentHeadshots)

@@ -11,7 +11,7 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            // Once any instance is destroyed this returns null for good, so callers during
+            // Once the application quits this returns null for good, so callers during
             // shutdown must handle null instead of spawning a new object.
             if (s_IsDestroyed)
             {
@@ -38,11 +38,19 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 
 
 
+    // Only the registered instance clears the reference: a destroyed duplicate leaves the live
+    // one alone, and after the live one goes the next caller finds or makes another.
     protected virtual void OnDestroy()
     {
+        if (s_Instance != this)
+            return;
         if (s_Instance)
             Destroy(s_Instance);
         s_Instance = null;
+    }
+
+    protected virtual void OnApplicationQuit()
+    {
         s_IsDestroyed = true;
     }
 

@@ -59,6 +59,7 @@ public class Parsetest : MonoBehaviour
             if (t.IsFaulted)
             {
                 Debug.Log(t.Exception);
+                return;
             }
             else
             {
@@ -87,7 +88,7 @@ public class Parsetest : MonoBehaviour
     {
         if (level == 0)
         {
-            if (ad_start_levelLabel.Text != "0" || ad_end_gameLabel.Text != "0" || ad_start_levelLabel.Text != "0")
+            if (ad_start_levelLabel.Text != "0" || ad_end_gameLabel.Text != "0" || ad_start_gameLabel.Text != "0")
             {
                 
                 // Of the three values, only ad_end_game is passed to ADManager.

@@ -208,6 +208,12 @@ public class MissionTests : GameTest
 		s = Screen("wait 4");
 		Assert.Contains("RankRewardLabel: 0", s);
 		Assert.DoesNotContain(s, l => l.StartsWith("RankRewardPanel") || l.StartsWith("NewRankLabel"));
+
+		// past the last rank that the table holds the rank stays there
+		Profile("AllXP", 3276800);
+		Restart();
+		Main.AddExp(10);
+		Assert.Equal(15, Main.playerRank);
 	}
 
 	[Fact]

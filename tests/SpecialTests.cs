@@ -251,6 +251,8 @@ public class SpecialTests : GameTest
 	{
 		Unlock(4);
 		PlayMission("M4");
+		Object.Destroy(new GameObject("ADManager").AddComponent<ADManager>());   // a second one goes, the game's stays
+		Run("wait 1");
 		ADManager.Instance.ad_placement_game_end = 2;
 		Assert.DoesNotContain("[ad]", RangeGame());
 		Assert.Equal(1, Count(RangeGame("tap Again", "wait 3.5"), "[ad] interstitial game_end_interstitial"));
