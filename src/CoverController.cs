@@ -48,11 +48,17 @@ public class CoverController : MonoBehaviour
         {
             leftBtn.IsVisible = false;
             leftBtn.IsEnabled = false;
+
+            rightBtn.IsVisible = true;
+            rightBtn.IsEnabled = true;
         }
         else if (cover.selectedIndex == cover.count - 1 && rightBtn.IsVisible == true)
         {
             rightBtn.IsVisible = false;
             rightBtn.IsEnabled = false;
+
+            leftBtn.IsVisible = true;
+            leftBtn.IsEnabled = true;
         }
         else if (cover.selectedIndex > 0 && cover.selectedIndex < cover.count - 1)
         {

@@ -60,6 +60,13 @@ public class ShopTests : GameTest
 		Assert.Contains("StateLabel: Owned", first);
 		Assert.DoesNotContain("Fight", first);
 
+		// a carousel of two guns: the arrow back shows at its end, the arrow on at its start
+		Transform card = GameObject.Find("machine_gun").transform, flow = card.parent;
+		card.parent = null;
+		Assert.Contains("GunLeft: <", Run("tap GunRight", "screen"));
+		Assert.Contains("GunRight: >", Run("tap GunLeft", "screen"));
+		card.parent = flow;
+
 		string last = Run("tap GunRight", "tap GunRight", "wait 0.6", "screen");
 		Assert.Contains("Gun Scroll Panel: 3/3", last);
 		Assert.DoesNotContain("GunRight", last);
