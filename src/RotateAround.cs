@@ -51,9 +51,9 @@ public class RotateAround : MonoBehaviour
          }
          if (!init)
          {
-             // Each frame covers 5 × deltaTime of the remaining gap, for example about 8% at 60
-             // fps.
-             transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, statrtrot, Time.deltaTime * 5);
+             // Each frame covers 5 × deltaTime of the remaining turn, the short way round, for
+             // example about 8% at 60 fps.
+             transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.Euler(statrtrot), Time.deltaTime * 5);
          }
          
      }

@@ -81,6 +81,8 @@ public class ShopTests : GameTest
 		Assert.InRange(model.localEulerAngles.z, 10f, 40f);
 		Run("wait 2");
 		Assert.True(model.localEulerAngles.z < 1f || model.localEulerAngles.z > 359f);
+		Run("drag 0 -60", "wait 0.2");   // from below 0 it eases up the short way, not a turn back round
+		Assert.InRange(model.localEulerAngles.z, 320f, 360f);
 
 		string items = Run("tap Next", "screen");
 		Assert.DoesNotContain("GunPanel", items);
