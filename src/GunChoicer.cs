@@ -34,7 +34,6 @@ public class GunChoicer : MonoBehaviour {
 		GunCoverFlow.SelectedIndexChanged += this.HandleSelectedIndexChanged;
 		// CurrentIndex is one-based: a selected index of 2 gives 3.
 		CurrentIndex = indexBase + 1;
-		GunCoverFlow.SelectedIndexChanged += this.HandleSelectedIndexChanged;
 		
 		ItemIndexBase = ItemCoverFlow.selectedIndex;
 		ItemCurrentIndex = ItemIndexBase + 1;
@@ -254,7 +253,7 @@ public class GunChoicer : MonoBehaviour {
 		
 		ItemStore.Instance.ActualInfoItemFromCurrentIndex(ItemIndexBase);
 		
-		if(indexBase != 0)
+		if(ItemIndexBase != 0)
 		{
 			GUISoundManager.Instance.PlayDoClick("equip_head01");	
 		}
