@@ -386,8 +386,6 @@ public class GunController : MonoBehaviour {
 		{
 			move=false;
 			dragFingerIndex=-1;
-		}	else {
-		dragFingerIndex=-1;
 		}
 	}
 	void SpreadShotNormalize()
@@ -463,7 +461,7 @@ public class GunController : MonoBehaviour {
 					}else if(hit.collider.collider.gameObject.tag=="concrete")
 					{
 						decClone=Instantiate(brickHit,hit.point,hitrot)as GameObject;
-						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
+						decalClone=Instantiate(DecalsConcrete,hit.point,hitrot)as GameObject;
 					}else if(hit.collider.collider.gameObject.tag=="glass")
 					{
 						decClone=Instantiate(glassHit,hit.point,hitrot)as GameObject;
@@ -471,7 +469,7 @@ public class GunController : MonoBehaviour {
 					}else if(hit.collider.collider.gameObject.tag=="paper")
 					{
 						decClone=Instantiate(paperHit,hit.point,hitrot)as GameObject;
-						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
+						decalClone=Instantiate(DecalsPaper,hit.point,hitrot)as GameObject;
 					}else if(hit.collider.collider.gameObject.tag=="Terror")
 					{
 						decClone=Instantiate(bloodHit,hit.point,hitrot)as GameObject;
@@ -754,7 +752,8 @@ public class GunController : MonoBehaviour {
 		GameStateEndPanel();
 		}
 	SetVariablesToGUI();			
-	// The damage overlay hides after 2 seconds. Repeated hits each schedule their own hide.
+	// The damage overlay hides 2 seconds after the last hit: each hit drops the hide still pending.
+	CancelInvoke("OffDamegePanel");
 	Invoke("OffDamegePanel",2);
 	}
 	public void StopAllEnemy()
