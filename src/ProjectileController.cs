@@ -30,9 +30,10 @@ public class ProjectileController : MonoBehaviour
 		{
 			Debug.DrawLine (contact.point, contact.point + contact.normal, Color.green, 2.0f);
 			// The spark always uses the first contact point, and the projectile is destroyed in
-			// the first pass of the loop.
+			// the first pass of the loop, which ends there, so one spark spawns per hit.
 			Instantiate (sparkle, collision.contacts [0].point, Quaternion.identity);
 			Destroy (gameObject);
+			break;
 		}
 	}
 }
