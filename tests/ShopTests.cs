@@ -60,6 +60,13 @@ public class ShopTests : GameTest
 		Assert.Contains("StateLabel: Owned", first);
 		Assert.DoesNotContain("Fight", first);
 
+		// a carousel of two guns: the arrow back shows at its end, the arrow on at its start
+		Transform card = GameObject.Find("machine_gun").transform, flow = card.parent;
+		card.parent = null;
+		Assert.Contains("GunLeft: <", Run("tap GunRight", "screen"));
+		Assert.Contains("GunRight: >", Run("tap GunLeft", "screen"));
+		card.parent = flow;
+
 		string last = Run("tap GunRight", "tap GunRight", "wait 0.6", "screen");
 		Assert.Contains("Gun Scroll Panel: 3/3", last);
 		Assert.DoesNotContain("GunRight", last);
@@ -74,6 +81,8 @@ public class ShopTests : GameTest
 		Assert.InRange(model.localEulerAngles.z, 10f, 40f);
 		Run("wait 2");
 		Assert.True(model.localEulerAngles.z < 1f || model.localEulerAngles.z > 359f);
+		Run("drag 0 -60", "wait 0.2");   // from below 0 it eases up the short way, not a turn back round
+		Assert.InRange(model.localEulerAngles.z, 320f, 360f);
 
 		string items = Run("tap Next", "screen");
 		Assert.DoesNotContain("GunPanel", items);
