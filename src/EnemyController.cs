@@ -276,15 +276,15 @@ public class EnemyController : MonoBehaviour
 			// After this kill's XP and headshot are in: the last kill ends the mission and rates its stars.
 			BotKilled();
 			
-			// Needs at least one clip. With several clips the first is never chosen, because the
-			// loop rerolls until the pick differs from it.
-			AudioClip previous = EnemyDeathSound[0];
-			AudioClip clip = EnemyDeathSound[UnityEngine.Random.Range(0,EnemyDeathSound.Length)];
-			while (clip == previous && EnemyDeathSound.Length > 1)
+			// Needs at least one clip. With several clips the first entry is never chosen, because the
+			// loop rerolls until the pick's index differs from it; entries holding the same clip end it too.
+			int previous = 0;
+			int pick = UnityEngine.Random.Range(0,EnemyDeathSound.Length);
+			while (pick == previous && EnemyDeathSound.Length > 1)
             {
-                clip = EnemyDeathSound[UnityEngine.Random.Range(0, EnemyDeathSound.Length)];
+                pick = UnityEngine.Random.Range(0, EnemyDeathSound.Length);
             }						
-			EnemiFireAudio.audio.PlayOneShot(clip);
+			EnemiFireAudio.audio.PlayOneShot(EnemyDeathSound[pick]);
 			
 			BotNavAgent.enabled = false;
 			// Releases the cover so GetFreeHidePoint treats it as free again.

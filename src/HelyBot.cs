@@ -96,6 +96,8 @@ public class HelyBot : MonoBehaviour
 
     void SetDamage(int damage)
     {
+		// A bot already down takes no more hits, so its kill is paid and heard once.
+		if (Heals <= 0) return;
 		// Explosive damage zeroes health whatever the amount.
 		if(damageFrom == "explosive")
 		{
@@ -116,16 +118,16 @@ public class HelyBot : MonoBehaviour
 			
 			MainController.Instance.AddExp(expiriencePointFromKill);
 			
-			// Needs at least one death sound, because index 0 is read unconditionally. With more
-			// than one, the pick is rerolled until it differs from the first clip.
-			var soundDeathFirstIndex = EnemyDeathSound[0];
-            var soundDeath = EnemyDeathSound[Random.Range(0,EnemyDeathSound.Length)];
+			// Needs at least one death sound. With more than one, the pick is rerolled until its
+			// index differs from the first entry's, so entries holding the same clip end it too.
+			var soundDeathFirstIndex = 0;
+            var soundDeath = Random.Range(0,EnemyDeathSound.Length);
 			
 			while(soundDeath == soundDeathFirstIndex && EnemyDeathSound.Length > 1)
 			{
-				soundDeath = EnemyDeathSound[Random.Range(0,EnemyDeathSound.Length)];
+				soundDeath = Random.Range(0,EnemyDeathSound.Length);
 			}
-            HelyFireAudio.audio.PlayOneShot(soundDeath);
+            HelyFireAudio.audio.PlayOneShot(EnemyDeathSound[soundDeath]);
 			
 		}  
     }

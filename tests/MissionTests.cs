@@ -342,7 +342,12 @@ public class MissionTests : GameTest
 	public void HeadHitKillsWithBonusXpTorsoHitOnlyHurtsAStrongerBot()
 	{
 		PlayMission("M1");
-		Kill();
+		// death sounds of two entries holding one clip: the pick still ends
+		AudioClip one = new AudioClip("death1", 1f);
+		foreach (EnemyController b in Live()) b.EnemyDeathSound = new[] { one, one };
+		string o = "";
+		Assert.True(System.Threading.Tasks.Task.Run(() => o = Kill()).Wait(20000));
+		Assert.Contains("[sound] death1", o);
 		Assert.Equal(1, Bots.enemyDeath);
 		Assert.Equal(1, Bots.headhotCount);
 		Assert.Equal(15, Main.AllXP);   // 10 XP a kill times BonusXPCoef 1.5

@@ -62,7 +62,15 @@ public class SpecialTests : GameTest
 		Run("send HellyPoint BornHellycopterNow");   // one helicopter at a time
 		Assert.Single(Named("Helicopter(Clone)"));
 
+		// its gunner hit twice through a damage zone, its death sounds one clip twice: one kill, once paid and heard
 		int xp = MainController.Instance.AllXP;
+		AudioClip down = new AudioClip("heli_down", 2f);
+		heli.GetComponent<HelyBot>().EnemyDeathSound = new[] { down, down };
+		Assert.True(System.Threading.Tasks.Task.Run(() => o = Run("send Helicopter(Clone) SetDamage 9", "send Helicopter(Clone) SetDamage 9")).Wait(20000));
+		Assert.Equal(1, Count(o, "[sound] heli_down"));
+		Assert.Equal(xp + 10, MainController.Instance.AllXP);
+
+		xp = MainController.Instance.AllXP;
 		GameObject smoke = heli.GetComponentInChildren<HellyDamage>().smoke;
 		// a 3-shot burst of about 40 each, 0.4 s apart, on 100 life; aimed again before each shot
 		Run("aim HelyBody", "tap Shot");
