@@ -196,12 +196,13 @@ public class EnemyController : MonoBehaviour
 	
 
 	/// <summary>
-	/// Only ever arms the bot; moving out of range never returns it to free.
+	/// Only ever arms a free bot; moving out of range never returns it to free, and an armed bot
+	/// near the player keeps its own hide and fire cycle.
 	/// </summary>
 	void DistanceToAlert()
 	{
 		CurrentAlertDistance = Vector3.Distance(Player.transform.position, transform.position);		
-		if(CurrentAlertDistance <= DistanceAlert)
+		if(CurrentAlertDistance <= DistanceAlert && CurrentGeneralStates == GeneralStates.free)
 		{
 			// A bot armed by distance takes a free hide point to run to, as one armed by a shot does.
 			if(CurrentGeneralStates == GeneralStates.free) GetFreeHidePoint();
@@ -239,7 +240,8 @@ public class EnemyController : MonoBehaviour
         {
 		    Heals -= damage;
 		}
-		CurrentGeneralStates = GeneralStates.armed;		
+		// A hit arms a free bot with a free hide point, as the player's shot or the alert distance does.
+		SetToTrueArmoredState();
 		// Hit reaction: the agent's speed is saved, set to zero and restored by ResetHitAnimation
 		// one second later.
 		if(Heals - damage > 0 && !death){

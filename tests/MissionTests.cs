@@ -360,6 +360,16 @@ public class MissionTests : GameTest
 		Assert.Equal(EnemyController.EnemyStates.alive, bot.CurrentEnemyState);
 		Assert.Equal(1, Bots.enemyDeath);
 		Assert.Equal(15, Main.AllXP);   // no XP without a kill
+
+		// a bot's stray shots at two free bots: one killed and counted, one hurt, which runs for cover
+		Run("tap Pause", "tap Restart", "wait 3.5");
+		EnemyController[] hit = Live().Where(b => b.CurrentStatyonary == EnemyController.Stationarys.no).ToArray();
+		hit[0].transform.Find("Head").SendMessage("GetDamage", 100);
+		hit[1].transform.Find("Bip001 Spine").SendMessage("GetDamage", 10);
+		Run("wait 2");
+		Assert.Empty(Engine.Errors);
+		Assert.Equal(1, Bots.enemyDeath);
+		Assert.Equal("hidePoint", hit[1].CurrentHidePoint.tag);
 	}
 
 	[Fact]
@@ -373,6 +383,16 @@ public class MissionTests : GameTest
 			o += Run("wait 1");
 		Assert.Contains("[sound] rifle_shot", o);
 		Assert.Contains(Live(), b => b.CurrentGeneralStates == EnemyController.GeneralStates.armed && b.CurrentHidePoint.tag == "hidePoint");
+
+		// a bot that hid with the player near keeps its cover and comes out of it to fire
+		foreach (EnemyController b in Live()) b.DistanceAlert = 200f;
+		bool fire = false;
+		for (int i = 0; i < 60 && !fire; i++)
+		{
+			Run("wait 1");
+			fire = Live().Any(b => b.CurrentStatyonary == EnemyController.Stationarys.no && b.CurrentArmedState == EnemyController.ArmedStates.fire);
+		}
+		Assert.True(fire);
 	}
 
 	[Fact]
