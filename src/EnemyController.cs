@@ -108,7 +108,7 @@ public class EnemyController : MonoBehaviour
         }
         if (WalkPoints.Length > 0)
         {
-            CurrentWalkPoint = WalkPoints[Random.Range(0, WalkPoints.Length - 1)];
+            CurrentWalkPoint = WalkPoints[Random.Range(0, WalkPoints.Length)];
         }
         HidePoints = GameObject.FindGameObjectsWithTag("hidePoint");
         for (int k = 0; k < HidePoints.Length; k++)
@@ -150,7 +150,8 @@ public class EnemyController : MonoBehaviour
 				i--;
 			}
 		}
-		CurrentHidePoint = FreeHidePoints[UnityEngine.Random.Range(0, FreeHidePoints.Count-1)];
+		// With every point taken, the bot shares any hide point.
+		CurrentHidePoint = FreeHidePoints.Count > 0 ? FreeHidePoints[UnityEngine.Random.Range(0, FreeHidePoints.Count)] : HidePoints[UnityEngine.Random.Range(0, HidePoints.Length)];
 		if(CurrentStatyonary == Stationarys.no){
 			CurrentArmedState = ArmedStates.runToHide;
 		}else{
@@ -433,7 +434,7 @@ public class EnemyController : MonoBehaviour
 					BotNavAgent.SetDestination(CurrentWalkPoint.transform.position);
 					distance = Vector3.Distance (transform.position, CurrentWalkPoint.transform.position);
 					if(distance <= distanceToPoint){
-						i = UnityEngine.Random.Range(0,WalkPoints.Length-1);
+						i = UnityEngine.Random.Range(0,WalkPoints.Length);
 						if(i > WalkPoints.Length-1){ i=0;}
 						CurrentWalkPoint = WalkPoints[i];
 						BotNavAgent.SetDestination(CurrentWalkPoint.transform.position);

@@ -67,6 +67,16 @@ public class MissionTests : GameTest
 		// no reinforcement before a kill
 		Assert.DoesNotContain("Bot created by", o + Run("wait 5"));
 		Assert.Equal(3, Bots.allBornCount);
+
+		// the bots walk to every walk point, the last one too
+		GameObject[] ways = Live()[0].WalkPoints;
+		bool last = false;
+		for (int i = 0; i < 120 && !last; i++)
+		{
+			Run("wait 1");
+			last = Live().Any(b => b.CurrentWalkPoint == ways[ways.Length - 1]);
+		}
+		Assert.True(last);
 	}
 
 	[Fact]
@@ -399,7 +409,11 @@ public class MissionTests : GameTest
 	public void ShotBotsTakeCoverFireAndKillThePlayer()
 	{
 		PlayMission("M1");
+		// every hide point taken at the shot (freed before they get there): the bots share one
+		HidePoint[] points = Object.FindObjectsOfType<HidePoint>();
+		foreach (HidePoint h in points) h.botInHideCount = 1;
 		Run("aim Horizon", "tap Shot");
+		foreach (HidePoint h in points) h.botInHideCount = 0;
 		Assert.All(Live(), b =>
 		{
 			Assert.Equal(EnemyController.GeneralStates.armed, b.CurrentGeneralStates);
