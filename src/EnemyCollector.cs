@@ -413,8 +413,8 @@ public class EnemyCollector : MonoBehaviour
 		MainGuiController.Instance.KillCountLable.Text = "" + enemyDeath;
 		
 		// The level ends as soon as kills match the enemies spawned so far, the boss included. A
-		// reinforcement not yet spawned does not count.
-		if (enemyDeath == allBornCount) {
+		// reinforcement not yet spawned does not count. Endless survival goes on to its timer.
+		if (enemyDeath == allBornCount && CurrentRegime != Regimes.SurvivalEndLess) {
 			MainGuiController.Instance.EndGameState(true);
 		}
 	}

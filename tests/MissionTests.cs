@@ -231,6 +231,10 @@ public class MissionTests : GameTest
 		Kill();
 		Kill();
 		Assert.Equal(5, Bots.allBornCount);   // SurvivalEndLess: a new bot for each kill
+		// every bot down before the next comes: endless, it goes on
+		WinOnNextKill();
+		Kill();
+		Assert.False(Gun.GameEnded);
 		Run("wait 60");
 		Assert.Equal("MISSION Bonus", Text("MissionLabel"));
 		Assert.Equal("YOU DIED", Text("WinStateLabel"));
