@@ -57,10 +57,12 @@ public class EnemyCollector : MonoBehaviour
 	/// </summary>
 	public int pr = 0;
 
+	// The data of the mission being played: an additional mission's when additional is set.
+	MissionBase Mission { get { return (MainController.Instance.additional ? MainController.Instance.AdditionalMissionInfos : MainController.Instance.MissionInfos)[MainController.Instance.CurentLevel]; } }
+
 	void GetParametersFromMain()
 	{
-		// AdditionalBots is always read from MissionInfos, also when additional is set.
-		maximumBorn = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].AdditionalBots;
+		maximumBorn = Mission.AdditionalBots;
 		if (!MainController.Instance.additional) 
 		{
 			hasHely = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].IsHasHely == MissionBase.HasHellycopter.yes ? true : false;
@@ -243,15 +245,15 @@ public class EnemyCollector : MonoBehaviour
 	
 	void  ChangeBotParam (  )
 	{
-		// Applies only to bots already in enemys, which AlertForEnemy fills. Stats always come
-		// from MissionInfos, even in additional mode.
+		// Applies only to bots already in enemys, which AlertForEnemy fills. Stats come from the
+		// mission being played.
 		if(InitialBorn > 0 ){			
 			for(int j=0;j<enemys.Length;j++)
 			{
 				EnemyState = enemys[j].GetComponent<EnemyController>();
-				EnemyState.gameObject.GetComponent<EnemyController>().fireRate = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].BotFireRate;
-				EnemyState.gameObject.GetComponent<EnemyController>().toPlayerDamage = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].BotDamageToPlayer;
-				EnemyState.gameObject.GetComponent<EnemyController>().randRange = MainController.Instance.MissionInfos[MainController.Instance.CurentLevel].BotFireSpread;
+				EnemyState.gameObject.GetComponent<EnemyController>().fireRate = Mission.BotFireRate;
+				EnemyState.gameObject.GetComponent<EnemyController>().toPlayerDamage = Mission.BotDamageToPlayer;
+				EnemyState.gameObject.GetComponent<EnemyController>().randRange = Mission.BotFireSpread;
 
 			}
 		}
@@ -314,9 +316,9 @@ public class EnemyCollector : MonoBehaviour
 		// Reinforcements start in the armored state and take the mission's fire rate, damage and
 		// spread.
 		temp.gameObject.GetComponent<EnemyController> ().SetToTrueArmoredState ();
-		temp.gameObject.GetComponent<EnemyController> ().fireRate = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].BotFireRate;
-		temp.gameObject.GetComponent<EnemyController> ().toPlayerDamage = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].BotDamageToPlayer;
-		temp.gameObject.GetComponent<EnemyController> ().randRange = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].BotFireSpread;
+		temp.gameObject.GetComponent<EnemyController> ().fireRate = Mission.BotFireRate;
+		temp.gameObject.GetComponent<EnemyController> ().toPlayerDamage = Mission.BotDamageToPlayer;
+		temp.gameObject.GetComponent<EnemyController> ().randRange = Mission.BotFireSpread;
 		Debug.Log ("Bot created by " + current_respawn.name);
 		death--;
 		allBornCount++;
@@ -370,9 +372,9 @@ public class EnemyCollector : MonoBehaviour
 				GameObject temp = Instantiate (currentBotPrefab, taken[i].transform.position, taken[i].transform.rotation) as GameObject;
 				int stat = taken[i].gameObject.GetComponent<InitSpawnPointInfo>().Stationarys;
 				temp.gameObject.GetComponent<EnemyController>().SetStatyonaryType(stat);
-				temp.gameObject.GetComponent<EnemyController> ().fireRate = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].BotFireRate;
-				temp.gameObject.GetComponent<EnemyController> ().toPlayerDamage = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].BotDamageToPlayer;
-				temp.gameObject.GetComponent<EnemyController> ().randRange = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel].BotFireSpread;
+				temp.gameObject.GetComponent<EnemyController> ().fireRate = Mission.BotFireRate;
+				temp.gameObject.GetComponent<EnemyController> ().toPlayerDamage = Mission.BotDamageToPlayer;
+				temp.gameObject.GetComponent<EnemyController> ().randRange = Mission.BotFireSpread;
 				allBornCount++;
 			}
 		} else {
@@ -385,7 +387,7 @@ public class EnemyCollector : MonoBehaviour
 	{
 		GameObject current_boss_pr = BossPrefab; 
 		
-		Instantiate (current_boss_pr, InitBossSpawnPoints [Random.Range( 0, InitBossSpawnPoints.Length-1)].transform.position, Quaternion.identity);
+		Instantiate (current_boss_pr, InitBossSpawnPoints [Random.Range( 0, InitBossSpawnPoints.Length)].transform.position, Quaternion.identity);
 		// Counting the boss keeps the level running until it dies.
 		allBornCount++;
 

@@ -224,6 +224,7 @@ public class MissionTests : GameTest
 	public void AdditionalMissionPaysItsRewardOnALossOnlyWithEnoughKills()
 	{
 		PlayMission("A1");
+		Assert.Equal(Main.AdditionalMissionInfos[0].AdditionalBots, Bots.maximumBorn);   // its own reinforcement limit
 		string[] s = Screen("tap Pause");
 		Assert.Contains("PauseMission: Bonus", s);
 		Assert.Contains("MissionObjeText: Survive 60 seconds and down at least 2 enemies", s);
