@@ -106,6 +106,12 @@ public class HellyDamage : MonoBehaviour
 		helycontroler.enabled = false;
 		HelyBot.enabled = false;
 	}
+
+	// Removed without being downed, as when its mission is left, it stops listening too.
+	void OnDestroy()
+	{
+		GunController.OnIsDiedPlayer -= OnDiedPlayer;
+	}
 	
     void DestroiHely()
     {

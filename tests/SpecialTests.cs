@@ -94,6 +94,12 @@ public class SpecialTests : GameTest
 		Run("wait 6");
 		Assert.Single(Named("Helicopter(Clone)"));
 		Assert.Single(Named("HelyWreck(Clone)"));
+
+		// one left flying when the mission restarts: the player's later death no longer reaches it
+		HelyBot left = Named("Helicopter(Clone)").Single().GetComponent<HelyBot>();
+		Run("tap Pause", "tap Restart", "wait 3.5");
+		GunController.Instance.GetDamage(100);
+		Assert.True(left.enabled);
 	}
 
 	static bool Raised(string pop)
