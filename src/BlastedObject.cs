@@ -32,6 +32,8 @@ public class BlastedObject : MonoBehaviour
     /// </summary>
     void GetDamage(int damage)
     {
+        // A broken object takes no more hits during the 0.1 s before its removal.
+        if (heals <= 0) return;
         heals -= damage;
         if (heals <= 0)
         {
@@ -50,8 +52,6 @@ public class BlastedObject : MonoBehaviour
             {
                 Instantiate(DestructionSoundPrefab);
             }
-            // During the 0.1 s before removal, any further hit spawns the debris and effects
-            // again.
             Destroy(this.gameObject, 0.1f);
         }
     }

@@ -168,7 +168,7 @@ public class BotIntelegence : MonoBehaviour
 		{
 			CurrentGeneralStates = GeneralStates.armed;
 			//set new startpoint
-			CurrentHidePoint = HidePoints[Random.Range(0,HidePoints.Length)];
+			if(HidePoints.Length > 0) CurrentHidePoint = HidePoints[Random.Range(0,HidePoints.Length)];
 		}
 	}
 

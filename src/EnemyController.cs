@@ -245,7 +245,7 @@ public class EnemyController : MonoBehaviour
 		SetToTrueArmoredState();
 		// Hit reaction: the agent's speed is saved, set to zero and restored by ResetHitAnimation
 		// one second later.
-		if(Heals - damage > 0 && !death){
+		if(Heals > 0 && !death){
 			speedBeforeHit = BotNavAgent.speed;
 			BotAnimator.SetBool("hit_body", true);									
 			BotNavAgent.speed = 0f;
