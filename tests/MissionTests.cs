@@ -408,6 +408,13 @@ public class MissionTests : GameTest
 			fire = Live().Any(b => b.CurrentStatyonary == EnemyController.Stationarys.no && b.CurrentArmedState == EnemyController.ArmedStates.fire);
 		}
 		Assert.True(fire);
+
+		// the player killed before firing a shot: every bot stops, and the mission ends once
+		Gun.PlayerHealth = 1;
+		o = "";
+		for (int i = 0; i < 60 && !Gun.GameEnded; i++)
+			o += Run("wait 1");
+		Assert.Equal(1, Count(o + Run("wait 30"), "Player Died"));
 	}
 
 	[Fact]
