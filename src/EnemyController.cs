@@ -206,7 +206,7 @@ public class EnemyController : MonoBehaviour
 		if(CurrentAlertDistance <= DistanceAlert && CurrentGeneralStates == GeneralStates.free)
 		{
 			// A bot armed by distance takes a free hide point to run to, as one armed by a shot does.
-			if(CurrentGeneralStates == GeneralStates.free) GetFreeHidePoint();
+			GetFreeHidePoint();
 			CurrentGeneralStates = GeneralStates.armed;			
 			if(CurrentStatyonary == Stationarys.no){
 				CurrentArmedState = ArmedStates.runToHide;				
