@@ -108,7 +108,7 @@ public class EnemyController : MonoBehaviour
         }
         if (WalkPoints.Length > 0)
         {
-            CurrentWalkPoint = WalkPoints[Random.Range(0, WalkPoints.Length - 1)];
+            CurrentWalkPoint = WalkPoints[Random.Range(0, WalkPoints.Length)];
         }
         HidePoints = GameObject.FindGameObjectsWithTag("hidePoint");
         for (int k = 0; k < HidePoints.Length; k++)
@@ -150,7 +150,8 @@ public class EnemyController : MonoBehaviour
 				i--;
 			}
 		}
-		CurrentHidePoint = FreeHidePoints[UnityEngine.Random.Range(0, FreeHidePoints.Count-1)];
+		// With every point taken, the bot shares any hide point.
+		CurrentHidePoint = FreeHidePoints.Count > 0 ? FreeHidePoints[UnityEngine.Random.Range(0, FreeHidePoints.Count)] : HidePoints[UnityEngine.Random.Range(0, HidePoints.Length)];
 		if(CurrentStatyonary == Stationarys.no){
 			CurrentArmedState = ArmedStates.runToHide;
 		}else{
@@ -196,15 +197,16 @@ public class EnemyController : MonoBehaviour
 	
 
 	/// <summary>
-	/// Only ever arms the bot; moving out of range never returns it to free.
+	/// Only ever arms a free bot; moving out of range never returns it to free, and an armed bot
+	/// near the player keeps its own hide and fire cycle.
 	/// </summary>
 	void DistanceToAlert()
 	{
 		CurrentAlertDistance = Vector3.Distance(Player.transform.position, transform.position);		
-		if(CurrentAlertDistance <= DistanceAlert)
+		if(CurrentAlertDistance <= DistanceAlert && CurrentGeneralStates == GeneralStates.free)
 		{
 			// A bot armed by distance takes a free hide point to run to, as one armed by a shot does.
-			if(CurrentGeneralStates == GeneralStates.free) GetFreeHidePoint();
+			GetFreeHidePoint();
 			CurrentGeneralStates = GeneralStates.armed;			
 			if(CurrentStatyonary == Stationarys.no){
 				CurrentArmedState = ArmedStates.runToHide;				
@@ -239,10 +241,11 @@ public class EnemyController : MonoBehaviour
         {
 		    Heals -= damage;
 		}
-		CurrentGeneralStates = GeneralStates.armed;		
+		// A hit arms a free bot with a free hide point, as the player's shot or the alert distance does.
+		SetToTrueArmoredState();
 		// Hit reaction: the agent's speed is saved, set to zero and restored by ResetHitAnimation
 		// one second later.
-		if(Heals - damage > 0 && !death){
+		if(Heals > 0 && !death){
 			speedBeforeHit = BotNavAgent.speed;
 			BotAnimator.SetBool("hit_body", true);									
 			BotNavAgent.speed = 0f;
@@ -276,15 +279,15 @@ public class EnemyController : MonoBehaviour
 			// After this kill's XP and headshot are in: the last kill ends the mission and rates its stars.
 			BotKilled();
 			
-			// Needs at least one clip. With several clips the first is never chosen, because the
-			// loop rerolls until the pick differs from it.
-			AudioClip previous = EnemyDeathSound[0];
-			AudioClip clip = EnemyDeathSound[UnityEngine.Random.Range(0,EnemyDeathSound.Length)];
-			while (clip == previous && EnemyDeathSound.Length > 1)
+			// Needs at least one clip. With several clips the first entry is never chosen, because the
+			// loop rerolls until the pick's index differs from it; entries holding the same clip end it too.
+			int previous = 0;
+			int pick = UnityEngine.Random.Range(0,EnemyDeathSound.Length);
+			while (pick == previous && EnemyDeathSound.Length > 1)
             {
-                clip = EnemyDeathSound[UnityEngine.Random.Range(0, EnemyDeathSound.Length)];
+                pick = UnityEngine.Random.Range(0, EnemyDeathSound.Length);
             }						
-			EnemiFireAudio.audio.PlayOneShot(clip);
+			EnemiFireAudio.audio.PlayOneShot(EnemyDeathSound[pick]);
 			
 			BotNavAgent.enabled = false;
 			// Releases the cover so GetFreeHidePoint treats it as free again.
@@ -431,7 +434,7 @@ public class EnemyController : MonoBehaviour
 					BotNavAgent.SetDestination(CurrentWalkPoint.transform.position);
 					distance = Vector3.Distance (transform.position, CurrentWalkPoint.transform.position);
 					if(distance <= distanceToPoint){
-						i = UnityEngine.Random.Range(0,WalkPoints.Length-1);
+						i = UnityEngine.Random.Range(0,WalkPoints.Length);
 						if(i > WalkPoints.Length-1){ i=0;}
 						CurrentWalkPoint = WalkPoints[i];
 						BotNavAgent.SetDestination(CurrentWalkPoint.transform.position);

@@ -67,6 +67,16 @@ public class MissionTests : GameTest
 		// no reinforcement before a kill
 		Assert.DoesNotContain("Bot created by", o + Run("wait 5"));
 		Assert.Equal(3, Bots.allBornCount);
+
+		// the bots walk to every walk point, the last one too
+		GameObject[] ways = Live()[0].WalkPoints;
+		bool last = false;
+		for (int i = 0; i < 120 && !last; i++)
+		{
+			Run("wait 1");
+			last = Live().Any(b => b.CurrentWalkPoint == ways[ways.Length - 1]);
+		}
+		Assert.True(last);
 	}
 
 	[Fact]
@@ -220,6 +230,7 @@ public class MissionTests : GameTest
 	public void AdditionalMissionPaysItsRewardOnALossOnlyWithEnoughKills()
 	{
 		PlayMission("A1");
+		Assert.Equal(Main.AdditionalMissionInfos[0].AdditionalBots, Bots.maximumBorn);   // its own reinforcement limit
 		string[] s = Screen("tap Pause");
 		Assert.Contains("PauseMission: Bonus", s);
 		Assert.Contains("MissionObjeText: Survive 60 seconds and down at least 2 enemies", s);
@@ -227,6 +238,10 @@ public class MissionTests : GameTest
 		Kill();
 		Kill();
 		Assert.Equal(5, Bots.allBornCount);   // SurvivalEndLess: a new bot for each kill
+		// every bot down before the next comes: endless, it goes on
+		WinOnNextKill();
+		Kill();
+		Assert.False(Gun.GameEnded);
 		Run("wait 60");
 		Assert.Equal("MISSION Bonus", Text("MissionLabel"));
 		Assert.Equal("YOU DIED", Text("WinStateLabel"));
@@ -348,7 +363,12 @@ public class MissionTests : GameTest
 	public void HeadHitKillsWithBonusXpTorsoHitOnlyHurtsAStrongerBot()
 	{
 		PlayMission("M1");
-		Kill();
+		// death sounds of two entries holding one clip: the pick still ends
+		AudioClip one = new AudioClip("death1", 1f);
+		foreach (EnemyController b in Live()) b.EnemyDeathSound = new[] { one, one };
+		string o = "";
+		Assert.True(System.Threading.Tasks.Task.Run(() => o = Kill()).Wait(20000));
+		Assert.Contains("[sound] death1", o);
 		Assert.Equal(1, Bots.enemyDeath);
 		Assert.Equal(1, Bots.headhotCount);
 		Assert.Equal(15, Main.AllXP);   // 10 XP a kill times BonusXPCoef 1.5
@@ -361,6 +381,16 @@ public class MissionTests : GameTest
 		Assert.Equal(EnemyController.EnemyStates.alive, bot.CurrentEnemyState);
 		Assert.Equal(1, Bots.enemyDeath);
 		Assert.Equal(15, Main.AllXP);   // no XP without a kill
+
+		// a bot's stray shots at two free bots: one killed and counted, one hurt, which runs for cover
+		Run("tap Pause", "tap Restart", "wait 3.5");
+		EnemyController[] hit = Live().Where(b => b.CurrentStatyonary == EnemyController.Stationarys.no).ToArray();
+		hit[0].transform.Find("Head").SendMessage("GetDamage", 100);
+		hit[1].transform.Find("Bip001 Spine").SendMessage("GetDamage", 10);
+		Run("wait 2");
+		Assert.Empty(Engine.Errors);
+		Assert.Equal(1, Bots.enemyDeath);
+		Assert.Equal("hidePoint", hit[1].CurrentHidePoint.tag);
 	}
 
 	[Fact]
@@ -374,13 +404,34 @@ public class MissionTests : GameTest
 			o += Run("wait 1");
 		Assert.Contains("[sound] rifle_shot", o);
 		Assert.Contains(Live(), b => b.CurrentGeneralStates == EnemyController.GeneralStates.armed && b.CurrentHidePoint.tag == "hidePoint");
+
+		// a bot that hid with the player near keeps its cover and comes out of it to fire
+		foreach (EnemyController b in Live()) b.DistanceAlert = 200f;
+		bool fire = false;
+		for (int i = 0; i < 60 && !fire; i++)
+		{
+			Run("wait 1");
+			fire = Live().Any(b => b.CurrentStatyonary == EnemyController.Stationarys.no && b.CurrentArmedState == EnemyController.ArmedStates.fire);
+		}
+		Assert.True(fire);
+
+		// the player killed before firing a shot: every bot stops, and the mission ends once
+		Gun.PlayerHealth = 1;
+		o = "";
+		for (int i = 0; i < 60 && !Gun.GameEnded; i++)
+			o += Run("wait 1");
+		Assert.Equal(1, Count(o + Run("wait 30"), "Player Died"));
 	}
 
 	[Fact]
 	public void ShotBotsTakeCoverFireAndKillThePlayer()
 	{
 		PlayMission("M1");
+		// every hide point taken at the shot (freed before they get there): the bots share one
+		HidePoint[] points = Object.FindObjectsOfType<HidePoint>();
+		foreach (HidePoint h in points) h.botInHideCount = 1;
 		Run("aim Horizon", "tap Shot");
+		foreach (HidePoint h in points) h.botInHideCount = 0;
 		Assert.All(Live(), b =>
 		{
 			Assert.Equal(EnemyController.GeneralStates.armed, b.CurrentGeneralStates);
