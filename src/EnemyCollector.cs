@@ -423,11 +423,9 @@ public class EnemyCollector : MonoBehaviour
 	
 	public void  SetEnemyDie (  )
 	{
-		// Found first too, so the bots are stopped also when no shot has filled enemys yet.
+		// Found once before the loop, so the bots are stopped also when no shot has filled enemys yet.
 		enemys = GameObject.FindGameObjectsWithTag ( "Enemy" );
 		for (int j = 0; j < enemys.Length; j++) {
-			
-			enemys = GameObject.FindGameObjectsWithTag ( "Enemy" );
 			
 			EnemyState = enemys [j].GetComponent<EnemyController> ();
 			// Every enemy found is switched to bossStay.
