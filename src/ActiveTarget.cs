@@ -31,7 +31,7 @@ public class ActiveTarget : MonoBehaviour {
         {
             ownAnimator.SetBool("Activate",false);
             Root.SendMessage("GetDamage", damage);
-			MainController.Instance.AddExp(Mathf.FloorToInt(exp));
+			MainController.Instance.AddExp(exp);
         }
     }
 }

@@ -192,7 +192,7 @@ public class EnemyController : MonoBehaviour
 		randX = UnityEngine.Random.Range(-randRange, randRange);
 		randY = UnityEngine.Random.Range(-randRange, randRange);
 		// Integer Range excludes the max: with toPlayerDamage 10 this gives 8 to 11.
-		realDamage = UnityEngine.Random.Range(toPlayerDamage - ((int)(toPlayerDamage/5)),toPlayerDamage+((int)(toPlayerDamage/5)));
+		realDamage = UnityEngine.Random.Range(toPlayerDamage - toPlayerDamage/5,toPlayerDamage+toPlayerDamage/5);
 	}
 	
 
@@ -544,7 +544,7 @@ public class EnemyController : MonoBehaviour
 			{
 				GameObject instBloodMetalHit;
 				Quaternion hitRotation = Quaternion.FromToRotation(Vector3.back, hit.normal);
-				if(hit.collider.collider.gameObject.tag == "Player")
+				if(hit.collider.gameObject.tag == "Player")
 				{
 					instBloodMetalHit = Instantiate(bloodHit,hit.point, hitRotation) as GameObject;
 				}

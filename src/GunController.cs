@@ -448,40 +448,40 @@ public class GunController : MonoBehaviour {
 				{	
 					Vector3 direction = hit.transform.position - transform.position;
 					Quaternion hitrot = Quaternion.FromToRotation(Vector3.back, hit.normal);
-					if(hit.collider.collider.gameObject.tag=="metal")
+					if(hit.collider.gameObject.tag=="metal")
 					{
 						decClone=Instantiate(metalHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
 						//Make Impact Sound
 						sourceSoundClone=Instantiate(MetallImpactSoundGO,hit.point,transform.rotation)as GameObject;
-					}else if(hit.collider.collider.gameObject.tag=="wood")
+					}else if(hit.collider.gameObject.tag=="wood")
 					{
 						decClone=Instantiate(woodHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
-					}else if(hit.collider.collider.gameObject.tag=="concrete")
+					}else if(hit.collider.gameObject.tag=="concrete")
 					{
 						decClone=Instantiate(brickHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsConcrete,hit.point,hitrot)as GameObject;
-					}else if(hit.collider.collider.gameObject.tag=="glass")
+					}else if(hit.collider.gameObject.tag=="glass")
 					{
 						decClone=Instantiate(glassHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
-					}else if(hit.collider.collider.gameObject.tag=="paper")
+					}else if(hit.collider.gameObject.tag=="paper")
 					{
 						decClone=Instantiate(paperHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsPaper,hit.point,hitrot)as GameObject;
-					}else if(hit.collider.collider.gameObject.tag=="Terror")
+					}else if(hit.collider.gameObject.tag=="Terror")
 					{
 						decClone=Instantiate(bloodHit,hit.point,hitrot)as GameObject;
 						decalClone=null;
-					}else if(hit.collider.collider.gameObject.tag=="Hely")
+					}else if(hit.collider.gameObject.tag=="Hely")
 					{
 						decClone=Instantiate(HelyHit,hit.point,hitrot)as GameObject;
 						decalClone=null;
 						//Make Impact Sound
 						sourceSoundClone=Instantiate(MetallImpactSoundGO,hit.point,transform.rotation)as GameObject;
 					
-					}else if(hit.collider.collider.gameObject.tag=="head")
+					}else if(hit.collider.gameObject.tag=="head")
 					{
 					if(TypeOfGun==GunType.Sniper)
 					{
@@ -492,17 +492,17 @@ public class GunController : MonoBehaviour {
 					bulett=Resources.Load("Bulett")as GameObject;
 					GameObject clone=Instantiate(bulett,Emiter.position,Emiter.transform.rotation)as GameObject;
 					
-					float distance=Vector3.Distance(Emiter.position,hit.collider.collider.gameObject.transform.position);
+					float distance=Vector3.Distance(Emiter.position,hit.collider.gameObject.transform.position);
 					
 					clone.GetComponent<TestBulettTimeShift>().SetDistance(distance);
 					}
 					decClone=Instantiate(bloodHit,hit.point,hitrot)as GameObject;
 					decalClone=null;
-					}else if(hit.collider.collider.gameObject.tag=="torso")
+					}else if(hit.collider.gameObject.tag=="torso")
 					{
 						decClone=Instantiate(bloodHit,hit.point,hitrot)as GameObject;
 						decalClone=null;
-					}else if(hit.collider.collider.gameObject.tag=="Target")
+					}else if(hit.collider.gameObject.tag=="Target")
 					{
 						decClone=Instantiate(metalHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;

@@ -167,7 +167,7 @@ public class HelyBot : MonoBehaviour
 		
 				    // The player gets blood facing the surface. Anything else gets a metal hit
 				    // plus a decal, both parented to the struck object.
-				    if (hit.collider.collider.gameObject.tag == "Player")
+				    if (hit.collider.gameObject.tag == "Player")
 				    {
 				       decal = Instantiate (bloodHit, hit.point, decalRotation) as GameObject;
 				

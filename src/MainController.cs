@@ -426,8 +426,8 @@ public class MainController : MonoBehaviour
 	{
 	 // exp / 5 is integer division, so each kill pays a fifth of its XP rounded down, with at
 	 // least 1 gold; 12 XP pays 2 gold and 3 XP pays 1.
-	 if(Mathf.FloorToInt(exp / 5) >= 1)
-	   AddGold(Mathf.FloorToInt(exp / 5));
+	 if(exp / 5 >= 1)
+	   AddGold(exp / 5);
 	  else
 	  AddGold(1);
 	 

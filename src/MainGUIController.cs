@@ -479,9 +479,9 @@ public class MainGuiController : MonoBehaviour
 
 		KillCountLabel = GameObject.Find("kill_info").GetComponent<dfLabel >();
 
-		Bestkill_info = GameObject.Find("Bestkill_info").GetComponent<dfLabel >() as dfLabel;
-		BestHeadshots_info = GameObject.Find("BestHeadshots_info").GetComponent<dfLabel >() as dfLabel;
-		headshots_info = GameObject.Find("headshots_info").GetComponent<dfLabel>() as dfLabel;
+		Bestkill_info = GameObject.Find("Bestkill_info").GetComponent<dfLabel >();
+		BestHeadshots_info = GameObject.Find("BestHeadshots_info").GetComponent<dfLabel >();
+		headshots_info = GameObject.Find("headshots_info").GetComponent<dfLabel>();
 
 		KillCountLabel.Text = "" +EnemyCollector.Instance.enemyDeath;
 		int rewardFull;
@@ -521,7 +521,7 @@ public class MainGuiController : MonoBehaviour
 		CurrentState = GameStates.end;
 		xpErned.Text = "Points: " + XPInGame;
 		//calculate XP and rewardStars
-		int  xpfromkills = (Mathf.FloorToInt (Mathf.Max(1,killcounter/20)))* XPInGame/5;
+		int  xpfromkills = Mathf.Max(1,killcounter/20)* XPInGame/5;
 
 		//getGold
 		MainController.Instance.AddGold (xpfromkills);
