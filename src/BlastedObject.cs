@@ -40,7 +40,7 @@ public class BlastedObject : MonoBehaviour
             if (isRigid)
             {
               
-                var rigidDebris = Instantiate(RigidDebriss, emiter.transform.position, Quaternion.identity) as Rigidbody;
+                Instantiate(RigidDebriss, emiter.transform.position, Quaternion.identity);
             }
 
             if (explosive)

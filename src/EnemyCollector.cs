@@ -163,22 +163,22 @@ public class EnemyCollector : MonoBehaviour
 
 	 void SetGooleParams()
 	{
-		string temp_index = null;
+		string levelNumber = null;
 		if (MainController.Instance.additional) {
-			MissionBase temp = MainController.Instance.AdditionalMissionInfos [MainController.Instance.CurentLevel];
+			MissionBase mission = MainController.Instance.AdditionalMissionInfos [MainController.Instance.CurentLevel];
 			// IndexLevel is shown plus one, so index 0 is reported as "1".
-			temp_index = "" + (temp.IndexLevel+1);
+			levelNumber = "" + (mission.IndexLevel+1);
 			// Category is the level description, action the level number, label the current gun
 			// name, value 0.
-			GoogleAnalyticsV3.instance.LogEvent( temp.LevelDiscription, temp_index, ItemStore.Instance.Inventory[MainController.Instance.GunIndex].Name,0L );
-			print(temp.LevelDiscription+" "+ temp_index+" "+ItemStore.Instance.Inventory [MainController.Instance.GunIndex].Name);
+			GoogleAnalyticsV3.instance.LogEvent( mission.LevelDiscription, levelNumber, ItemStore.Instance.Inventory[MainController.Instance.GunIndex].Name,0L );
+			print(mission.LevelDiscription+" "+ levelNumber+" "+ItemStore.Instance.Inventory [MainController.Instance.GunIndex].Name);
 
 		}
 		else if (!MainController.Instance.additional){
-			MissionBase temp = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel];
-			temp_index = "" + (temp.IndexLevel+1);
-			GoogleAnalyticsV3.instance.LogEvent( temp.LevelDiscription, temp_index, ItemStore.Instance.Inventory[MainController.Instance.GunIndex].Name,0L );
-			print(temp.LevelDiscription+" "+ temp_index+" "+ItemStore.Instance.Inventory [MainController.Instance.GunIndex].Name);	
+			MissionBase mission = MainController.Instance.MissionInfos [MainController.Instance.CurentLevel];
+			levelNumber = "" + (mission.IndexLevel+1);
+			GoogleAnalyticsV3.instance.LogEvent( mission.LevelDiscription, levelNumber, ItemStore.Instance.Inventory[MainController.Instance.GunIndex].Name,0L );
+			print(mission.LevelDiscription+" "+ levelNumber+" "+ItemStore.Instance.Inventory [MainController.Instance.GunIndex].Name);	
 		}
 		Debug.Log("Send Params to Google" );
 	}
@@ -194,7 +194,7 @@ public class EnemyCollector : MonoBehaviour
 		
 		// Delay 0, and an interval picked once from Random.value, between 0 and 1 seconds. Each
 		// tick asks for one reinforcement.
-		InvokeRepeating("AddBot", 0,0 + Random.value); 
+		InvokeRepeating("AddBot", 0,Random.value); 
 		
 		ChangeBotParam();
 		if (MainController.Instance.additional) {
@@ -235,7 +235,7 @@ public class EnemyCollector : MonoBehaviour
 				}
 		
 		ChangeBotParam();
-		Invoke( "LevelParametersToFlurry" , 0+ 2);
+		Invoke( "LevelParametersToFlurry" , 2);
 		
 	}
 	
@@ -251,9 +251,9 @@ public class EnemyCollector : MonoBehaviour
 			for(int j=0;j<enemys.Length;j++)
 			{
 				EnemyState = enemys[j].GetComponent<EnemyController>();
-				EnemyState.gameObject.GetComponent<EnemyController>().fireRate = Mission.BotFireRate;
-				EnemyState.gameObject.GetComponent<EnemyController>().toPlayerDamage = Mission.BotDamageToPlayer;
-				EnemyState.gameObject.GetComponent<EnemyController>().randRange = Mission.BotFireSpread;
+				EnemyState.fireRate = Mission.BotFireRate;
+				EnemyState.toPlayerDamage = Mission.BotDamageToPlayer;
+				EnemyState.randRange = Mission.BotFireSpread;
 
 			}
 		}
@@ -312,13 +312,13 @@ public class EnemyCollector : MonoBehaviour
 		// reinforcements never outnumber kills. With 3 kills, at most 3 reinforcements follow.
 		GameObject current_respawn = respowns [Random.Range (0, respowns.Length )]; 
 		
-		GameObject temp = Instantiate (currentBotPrefab, current_respawn.transform.position, current_respawn.transform.rotation) as GameObject;
+		GameObject bot = Instantiate (currentBotPrefab, current_respawn.transform.position, current_respawn.transform.rotation) as GameObject;
 		// Reinforcements start in the armored state and take the mission's fire rate, damage and
 		// spread.
-		temp.gameObject.GetComponent<EnemyController> ().SetToTrueArmoredState ();
-		temp.gameObject.GetComponent<EnemyController> ().fireRate = Mission.BotFireRate;
-		temp.gameObject.GetComponent<EnemyController> ().toPlayerDamage = Mission.BotDamageToPlayer;
-		temp.gameObject.GetComponent<EnemyController> ().randRange = Mission.BotFireSpread;
+		bot.GetComponent<EnemyController> ().SetToTrueArmoredState ();
+		bot.GetComponent<EnemyController> ().fireRate = Mission.BotFireRate;
+		bot.GetComponent<EnemyController> ().toPlayerDamage = Mission.BotDamageToPlayer;
+		bot.GetComponent<EnemyController> ().randRange = Mission.BotFireSpread;
 		Debug.Log ("Bot created by " + current_respawn.name);
 		death--;
 		allBornCount++;
@@ -369,12 +369,12 @@ public class EnemyCollector : MonoBehaviour
 			
 			for (int i = 0; i < taken.Count; i++) {
 				RandomCurrentBot();
-				GameObject temp = Instantiate (currentBotPrefab, taken[i].transform.position, taken[i].transform.rotation) as GameObject;
-				int stat = taken[i].gameObject.GetComponent<InitSpawnPointInfo>().Stationarys;
-				temp.gameObject.GetComponent<EnemyController>().SetStatyonaryType(stat);
-				temp.gameObject.GetComponent<EnemyController> ().fireRate = Mission.BotFireRate;
-				temp.gameObject.GetComponent<EnemyController> ().toPlayerDamage = Mission.BotDamageToPlayer;
-				temp.gameObject.GetComponent<EnemyController> ().randRange = Mission.BotFireSpread;
+				GameObject bot = Instantiate (currentBotPrefab, taken[i].transform.position, taken[i].transform.rotation) as GameObject;
+				int stat = taken[i].GetComponent<InitSpawnPointInfo>().Stationarys;
+				bot.GetComponent<EnemyController>().SetStatyonaryType(stat);
+				bot.GetComponent<EnemyController> ().fireRate = Mission.BotFireRate;
+				bot.GetComponent<EnemyController> ().toPlayerDamage = Mission.BotDamageToPlayer;
+				bot.GetComponent<EnemyController> ().randRange = Mission.BotFireSpread;
 				allBornCount++;
 			}
 		} else {
@@ -385,9 +385,7 @@ public class EnemyCollector : MonoBehaviour
 	
 	void  AddBoss (  )
 	{
-		GameObject current_boss_pr = BossPrefab; 
-		
-		Instantiate (current_boss_pr, InitBossSpawnPoints [Random.Range( 0, InitBossSpawnPoints.Length)].transform.position, Quaternion.identity);
+		Instantiate (BossPrefab, InitBossSpawnPoints [Random.Range( 0, InitBossSpawnPoints.Length)].transform.position, Quaternion.identity);
 		// Counting the boss keeps the level running until it dies.
 		allBornCount++;
 

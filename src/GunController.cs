@@ -440,20 +440,19 @@ public class GunController : MonoBehaviour {
 				timer = 0;
 				RaycastHit hit;
 				var fwd = transform.TransformDirection(Vector3.forward);
-				GameObject decClone,decalClone,sourceSoundClone;			
+				GameObject decClone,decalClone;			
 				// The random offset moves the ray origin, not its direction, so every ray stays
 				// parallel to the gun's forward axis.
 				Vector3 ray=new Vector3(randX,randY,0);
 				if(Physics.Raycast(transform.position+ray,fwd, out hit))
 				{	
-					Vector3 direction = hit.transform.position - transform.position;
 					Quaternion hitrot = Quaternion.FromToRotation(Vector3.back, hit.normal);
 					if(hit.collider.gameObject.tag=="metal")
 					{
 						decClone=Instantiate(metalHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
 						//Make Impact Sound
-						sourceSoundClone=Instantiate(MetallImpactSoundGO,hit.point,transform.rotation)as GameObject;
+						Instantiate(MetallImpactSoundGO,hit.point,transform.rotation);
 					}else if(hit.collider.gameObject.tag=="wood")
 					{
 						decClone=Instantiate(woodHit,hit.point,hitrot)as GameObject;
@@ -479,7 +478,7 @@ public class GunController : MonoBehaviour {
 						decClone=Instantiate(HelyHit,hit.point,hitrot)as GameObject;
 						decalClone=null;
 						//Make Impact Sound
-						sourceSoundClone=Instantiate(MetallImpactSoundGO,hit.point,transform.rotation)as GameObject;
+						Instantiate(MetallImpactSoundGO,hit.point,transform.rotation);
 					
 					}else if(hit.collider.gameObject.tag=="head")
 					{
@@ -507,7 +506,7 @@ public class GunController : MonoBehaviour {
 						decClone=Instantiate(metalHit,hit.point,hitrot)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;
 						//Make Impact Sound
-						sourceSoundClone=Instantiate(MetallImpactSoundGO,hit.point,transform.rotation)as GameObject;
+						Instantiate(MetallImpactSoundGO,hit.point,transform.rotation);
 					}else{
 						decClone=Instantiate(metalHit,hit.point,transform.rotation)as GameObject;
 						decalClone=Instantiate(DecalsMetal,hit.point,hitrot)as GameObject;

@@ -632,7 +632,7 @@ public class MainGuiController : MonoBehaviour
 		GameObject hui= GameObject.Find ("Main GUN UI Root");
 		// The headshot image is parented to the GUI root so it draws within the UI.
 		headShot = Instantiate(headShotPrefab,hui.transform.position,transform.rotation)as GameObject;
-		headShot.gameObject.transform.parent = hui.transform;
+		headShot.transform.parent = hui.transform;
 	}
 
 	//Whow Popup panel

@@ -97,8 +97,7 @@ public class MissionCollector : MonoBehaviour
             dfButton Button = AditionalMissionButtons[i];
             Button.Click += HandleClick;
         }
-        dfButton ShopButton = PlayMissionButton;
-        ShopButton.Click += HandleClick;
+        PlayMissionButton.Click += HandleClick;
         // This runs again here, after every Awake in the scene has run.
         SetMissionStates();
     }

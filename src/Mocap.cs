@@ -48,8 +48,8 @@ public class Mocap : MonoBehaviour
             GameObject hole = Instantiate(holePref, pos, rotation) as GameObject;
             hole.transform.parent = root;
             hole.GetComponent<dfTextureSprite>().BringToFront();
-            GameObject So = (GameObject)Instantiate(soundPref, pos, Quaternion.identity);
-            GameObject avgo = (GameObject)Instantiate(sparkles, pos, rotation);
+            Instantiate(soundPref, pos, Quaternion.identity);
+            Instantiate(sparkles, pos, rotation);
 
             // ShakeEnd clears this flag again.
             CameraAnimator.SetBool("shake", true);

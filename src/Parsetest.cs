@@ -8,7 +8,7 @@ public class Parsetest : MonoBehaviour
 {
     public static Parsetest Instance;
     int level;
-    Parse.ParseConfig config;
+    ParseConfig config;
     public int ad_end_game;
     public int ad_start_game;
     public int ad_start_level;
@@ -65,14 +65,13 @@ public class Parsetest : MonoBehaviour
             {
                 config = t.Result;
             }
-            int f = 0;
             bool x = config.TryGetValue<int>("ad_start_game", out ad_start_game);
             if (!x)
             {
                 Debug.Log("item " + ad_start_game + "not found");
             }
-            bool g = config.TryGetValue<int>("ad_end_game", out ad_end_game);
-            bool b = config.TryGetValue<int>("ad_start_level", out ad_start_level);
+            config.TryGetValue<int>("ad_end_game", out ad_end_game);
+            config.TryGetValue<int>("ad_start_level", out ad_start_level);
         });
 
     }
