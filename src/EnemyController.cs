@@ -29,7 +29,7 @@ public class EnemyController : MonoBehaviour
     public Animator BotDissolveAnimator;
 	public float distance;
 	public int expiriencePointFromKill = 10;
-	private int i;
+	private int walkPointIndex;
 	private float randX;
 	private float randY;
 	public float timer;
@@ -434,9 +434,9 @@ public class EnemyController : MonoBehaviour
 					BotNavAgent.SetDestination(CurrentWalkPoint.transform.position);
 					distance = Vector3.Distance (transform.position, CurrentWalkPoint.transform.position);
 					if(distance <= distanceToPoint){
-						i = UnityEngine.Random.Range(0,WalkPoints.Length);
-						if(i > WalkPoints.Length-1){ i=0;}
-						CurrentWalkPoint = WalkPoints[i];
+						walkPointIndex = UnityEngine.Random.Range(0,WalkPoints.Length);
+						if(walkPointIndex > WalkPoints.Length-1){ walkPointIndex=0;}
+						CurrentWalkPoint = WalkPoints[walkPointIndex];
 						BotNavAgent.SetDestination(CurrentWalkPoint.transform.position);
 					}
 				}

@@ -576,11 +576,11 @@ public class GunController : MonoBehaviour {
 	}
 	public void BulletCamera(bool enable)
 	{
-			dfPanel garPanel=GameObject.Find("GamePanel").GetComponent<dfPanel>();
+			dfPanel gamePanel=GameObject.Find("GamePanel").GetComponent<dfPanel>();
 			MainController.Instance.GameGUNGUI.IsEnabled=enable;
 			MainController.Instance.GameGUNGUI.IsVisible=enable;
-			garPanel.IsEnabled=enable;
-			garPanel.IsVisible=enable;
+			gamePanel.IsEnabled=enable;
+			gamePanel.IsVisible=enable;
 			
 	}
 	public void SemiShot()
@@ -621,23 +621,23 @@ public class GunController : MonoBehaviour {
 	{
 	// Volume steps down 0.15 per frame: 1, 0.85 … 0.1 over seven frames. The loop stops at -0.05,
 	// so 0.1 is the last value set.
-	float _tweakable_=1;
-		while(_tweakable_>=0)
+	float volume=1;
+		while(volume>=0)
 		{ 
-		RotateEmiter.volume=_tweakable_;
+		RotateEmiter.volume=volume;
 		yield return null;
-		_tweakable_-=0.15f;
+		volume-=0.15f;
 		}
 	}
 	IEnumerator FadeOut()
 	{
 	// Volume steps up by 0.15 per frame from 0. The last value set is 0.9.
-	float _tweakable_=0;
-		while(_tweakable_<1)
+	float volume=0;
+		while(volume<1)
 		{ 
-		RotateEmiter.volume=_tweakable_;
+		RotateEmiter.volume=volume;
 		yield return null;
-		_tweakable_+=0.15f;
+		volume+=0.15f;
 		}
 	}
 	void ReloadingQuestion()

@@ -40,8 +40,8 @@ public class HelicopterController : MonoBehaviour
 		
 		// The aim point moves from the start toward the player by the flight fraction. Lerp clamps
 		// it, so past 1 it stays on the player.
-		var painttTarget = Vector3.Lerp(startpos,player.transform.position, fracJourney);
-		transform.LookAt(painttTarget);
+		var aimPoint = Vector3.Lerp(startpos,player.transform.position, fracJourney);
+		transform.LookAt(aimPoint);
 
 		
 		

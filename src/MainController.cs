@@ -467,14 +467,14 @@ public class MainController : MonoBehaviour
 	 }
 	 xplostforRank = rangExpNeed[playerRank] - xpall;
 
-	 // One percent of the requirement, in float, so a requirement of 250 gives x = 2.5.
-	 float x = rangExpNeed[playerRank] / 100f;
-	 float f = xplostforRank / x;
+	 // One percent of the requirement, in float, so a requirement of 250 gives onePercent = 2.5.
+	 float onePercent = rangExpNeed[playerRank] / 100f;
+	 float percentLeft = xplostforRank / onePercent;
 	 
 	 	
 	 // Worked example: a requirement of 300 with 60 XP earned in the rank gives xplostforRank 240,
-	 // x 3, f 80 and so 20 %.
-	 percentRang = 100 - Mathf.FloorToInt(f);
+	 // onePercent 3, percentLeft 80 and so 20 %.
+	 percentRang = 100 - Mathf.FloorToInt(percentLeft);
 	 percentLastText = percentRang + " %";
 	}
 	#endregion

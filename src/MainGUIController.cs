@@ -629,10 +629,10 @@ public class MainGuiController : MonoBehaviour
 	public void HeadShotBotEmiter()
 	{
 				//emit heasShotImg
-		GameObject hui= GameObject.Find ("Main GUN UI Root");
+		GameObject guiRoot= GameObject.Find ("Main GUN UI Root");
 		// The headshot image is parented to the GUI root so it draws within the UI.
-		headShot = Instantiate(headShotPrefab,hui.transform.position,transform.rotation)as GameObject;
-		headShot.transform.parent = hui.transform;
+		headShot = Instantiate(headShotPrefab,guiRoot.transform.position,transform.rotation)as GameObject;
+		headShot.transform.parent = guiRoot.transform;
 	}
 
 	//Whow Popup panel

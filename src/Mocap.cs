@@ -12,7 +12,7 @@ public class Mocap : MonoBehaviour
 
     public int count;
 
-    private int i;
+    private int appearCount;
 
     public Animator CameraAnimator;
 
@@ -55,7 +55,7 @@ public class Mocap : MonoBehaviour
             CameraAnimator.SetBool("shake", true);
             count++;
         }
-        else if (i < 1)
+        else if (appearCount < 1)
         {
             Apear();
         }
@@ -69,7 +69,7 @@ public class Mocap : MonoBehaviour
     }
     void Apear()
     {
-        i++;
+        appearCount++;
         apear.Opacity = 1;
         Invoke("LoadLevel", 2);
     }

@@ -65,8 +65,8 @@ public class Parsetest : MonoBehaviour
             {
                 config = t.Result;
             }
-            bool x = config.TryGetValue<int>("ad_start_game", out ad_start_game);
-            if (!x)
+            bool found = config.TryGetValue<int>("ad_start_game", out ad_start_game);
+            if (!found)
             {
                 Debug.Log("item " + ad_start_game + "not found");
             }
