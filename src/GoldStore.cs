@@ -30,7 +30,7 @@ public class GoldStore : MonoBehaviour {
 			
 			// Matches the button by reference, then picks the amount by its GameObject name; other
 			// names grant nothing.
-			if(GoldGet[i].BuyBtn == ((dfButton)control) ){
+			if(GoldGet[i].BuyBtn == control ){
 				
 				if(GoldGet[i].BuyBtn.name == "Get 10000 Gold"){
 					// The amount goes as a string, and Find returns null if no object has that

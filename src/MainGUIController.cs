@@ -742,7 +742,7 @@ public class MainGuiController : MonoBehaviour
 	{
 		// Each press toggles between semi auto (rate 0, Trigger true) and full auto (rate 1);
 		// presses do nothing while hasRegimes is false.
-		if (RegimesButton == (dfButton)control ) 
+		if (RegimesButton == control ) 
 		{
 						if(hasRegimes)
 						{

@@ -151,7 +151,7 @@ public class MissionCollector : MonoBehaviour
     {
         for (int i = 0; i < MissionButtons.Length; i++)
         {
-            if (MissionButtons[i] == (dfButton)control)
+            if (MissionButtons[i] == control)
             {
                 GUISoundManager.Instance.PlayDoClick("Click");
                 currentIndexLvl = i;
@@ -171,7 +171,7 @@ public class MissionCollector : MonoBehaviour
         }
         for (int i = 0; i < AditionalMissionButtons.Length; i++)
         {
-            if (AditionalMissionButtons[i] == (dfButton)control)
+            if (AditionalMissionButtons[i] == control)
             {
                 GUISoundManager.Instance.PlayDoClick("Click");
                 // currentIndexLvl now indexes AdditionalMissionInfos. Only the additional flag
@@ -189,7 +189,7 @@ public class MissionCollector : MonoBehaviour
                 AditionalMissionButtons[i].GetComponent<dfButton>().BackgroundSprite = AditionalMissionButtons[i].GetComponent<MissionController>().enableButton;
             }
         }
-        if (PlayMissionButton == (dfButton)control)
+        if (PlayMissionButton == control)
         {
             GUISoundManager.Instance.PlayDoClick("Click");
             // The index refers to whichever list was picked last, so SetNextlevel cannot tell the

@@ -193,7 +193,7 @@ public class MissionTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("_aviablelevel"));
 	}
 
-	// The mended fault: isLevelUp was never set.
+	// A rank gained in the mission sets isLevelUp, which pays the rank bonus and shows the pop-up.
 	[Fact]
 	public void RankUpDuringAMissionPaysHundredTimesRankAndShowsThePopUp()
 	{
