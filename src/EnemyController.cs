@@ -203,16 +203,10 @@ public class EnemyController : MonoBehaviour
 	void DistanceToAlert()
 	{
 		CurrentAlertDistance = Vector3.Distance(Player.transform.position, transform.position);		
-		if(CurrentAlertDistance <= DistanceAlert && CurrentGeneralStates == GeneralStates.free)
+		if(CurrentAlertDistance <= DistanceAlert)
 		{
 			// A bot armed by distance takes a free hide point to run to, as one armed by a shot does.
-			GetFreeHidePoint();
-			CurrentGeneralStates = GeneralStates.armed;			
-			if(CurrentStatyonary == Stationarys.no){
-				CurrentArmedState = ArmedStates.runToHide;				
-			}else if(CurrentStatyonary == Stationarys.yes){
-				CurrentArmedState = ArmedStates.hide;							
-			}
+			SetToTrueArmoredState();
 		}
 	}
 	
